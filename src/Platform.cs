@@ -1,0 +1,13 @@
+using System;
+
+/// <summary>
+/// Serializable lets Unity store the value as its integer index, so reordering members changes
+/// saved data.
+/// </summary>
+[Serializable]
+public enum Platform {
+	Apple,
+	Google,
+	Amazon,
+	WindowsPhone
+}

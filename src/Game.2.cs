@@ -199,13 +199,15 @@ public partial class Game : MonoBehaviour
 				// The cost label is negated before use, so a label reading -250 gives a cost of
 				// 250.
 				var cost = -int.Parse(UnlockCost.text);
-				// CurrentUnlockableCurrency is 0 for gold and anything else for gems. Gems are
-				// deducted here before CompleteUnlock. The gold path calls CompleteUnlock without
-				// deducting anything in this method.
+				// CurrentUnlockableCurrency is 0 for gold and anything else for gems. Either is
+				// deducted here before CompleteUnlock, as every gold check is paid beside it.
 				if (CurrentUnlockableCurrency == 0) //Gold
 				{
 					if (EnoughGold(cost))
+					{
+						AddCurrency(-cost);
 						CompleteUnlock();
+					}
 				}
 				else //Gems
 				{
@@ -617,7 +619,11 @@ public partial class Game : MonoBehaviour
 		}
 		else if (name == "StatsLevelUp")
 		{
-			if (HomeAllowDoorOpen && EnoughGold(int.Parse(StatsLevelUpCost.text))) StartCoroutine(LevelUpMonster());
+			if (HomeAllowDoorOpen && EnoughGold(int.Parse(StatsLevelUpCost.text)))
+			{
+				AddCurrency(-int.Parse(StatsLevelUpCost.text));
+				StartCoroutine(LevelUpMonster());
+			}
 		}
 		else if (Menu.Begins("Chamber"))
 		{
@@ -809,6 +815,7 @@ public partial class Game : MonoBehaviour
 				// texture follows the home slot's set.
 				if (EggsBox.activeInHierarchy && EnoughGold(-int.Parse(EggsCost.text)))
 				{
+					AddCurrency(int.Parse(EggsCost.text));
 					Egg.renderer.sharedMaterial.mainTexture = EggTextures[GetSet(HomePosition)];
 					Egg.gameObject.SetActive(true);
 					

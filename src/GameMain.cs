@@ -21,16 +21,14 @@ public partial class Game : MonoBehaviour {
 		SideR = false;
 		SideU = false;
 		SideD = false;
-		// Each block not flagged AllowFreePlacement in BlockSets[0] widens every limit by one for
-		// the blocks checked after it, so the result depends on dictionary order. With two such
-		// blocks, LimUp 3 becomes 5 by the end.
+		// A block not flagged AllowFreePlacement in BlockSets[0] is checked against limits one
+		// wider than the others, each block against its own, whatever the dictionary order.
 		foreach (KeyValuePair<Vector3, ABlock> b in this.BlockDictionary) {
-			if (!this.BlockSets[0].Types[b.Value.Type].AllowFreePlacement) {
-				NUp = NUp + 1;
-				NDown = NDown - 1;
-				NLeft = NLeft - 1;
-				NRight = NRight + 1;
-			}
+			int W = this.BlockSets[0].Types[b.Value.Type].AllowFreePlacement ? 0 : 1;
+			NUp = this.LimUp + W;
+			NDown = this.LimDown - W;
+			NLeft = this.LimLeft - W;
+			NRight = this.LimRight + W;
 			// A side turns true once any block reaches its limit and stays true for the rest of
 			// the loop. An empty BlockDictionary leaves all four sides false.
 			if (!SideU && b.Value.Block.transform.localPosition.z >= NUp) { SideU = true; }

@@ -5,7 +5,7 @@ using System;
 /// saved data.
 /// </summary>
 [Serializable]
-public enum Platform {
+public enum AndroidStorefronts {
 	Apple,
 	Google,
 	Amazon,

@@ -1,0 +1,87 @@
+// Host playing the Unity engine and the player: builds the scene, runs frames, takes commands.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Host {
+	static readonly Dictionary<string, string> Groups = new() {
+		["Main"] = "MainMenu", ["Home"] = "HomeMenu", ["Train"] = "TrainMenu", ["TrainExtension"] = "TrainExtensions",
+		["Inventory"] = "InventoryMenu", ["InventoryExtension"] = "InventoryExtensions", ["Battle"] = "BattleMenu",
+		["Crew"] = "CrewMenu", ["CreateCrew"] = "CreateCrewMenu", ["JoinCrew"] = "JoinCrewMenu", ["KickCrew"] = "KickCrewMenu",
+		["Stats"] = "StatsMenu", ["Dungeon"] = "Dungeon", ["Unlock"] = "Unlock", ["Ticker"] = "Ticker", ["Team"] = "Team",
+		["Happiness"] = "HappinessMenu", ["CompleteChapter"] = "CompleteChapterMenu" };
+	// Menus that the game shows and hides by name: their controls sit in a group of that name.
+	static readonly string[] MenuGroups = { "Store", "Play", "Match", "Eggs", "Chamber", "Share", "SaveShare", "SaveGun", "SaveOrTrash",
+		"Slide", "Swap", "Boosts", "PostGame", "GameOver", "Loading", "Friend", "More", "User", "Settings", "Feature" };
+	static string last;
+
+	public static Game Start(string saveFolder) {
+		Scene.Reset();
+		var asm = typeof(Game).Assembly;
+		foreach (var t in asm.GetTypes()) if (t.TypeInitializer != null && !t.ContainsGenericParameters) t.TypeInitializer.Invoke(null, null);
+		Directory.CreateDirectory(saveFolder);
+		Application.persistentDataPath = saveFolder;
+		last = null;
+		GameObject.Placed = g => {
+			var k = Groups.Where(p => g.name.StartsWith(p.Key) && g.name != p.Key && g.name != p.Value).OrderBy(p => p.Key.Length).LastOrDefault();
+			if (k.Key == null) return;
+			var m = GameObject.Find(k.Value).transform;
+			for (var p = m; p != null; p = p.parent) if (p == g.transform) return;
+			g.transform.parent = m;
+		};
+		foreach (var m in MenuGroups) Groups[m] = m;
+		foreach (var g in Groups.Values) GameObject.Find(g);
+		var cam = new GameObject("Main Camera");
+		cam.AddComponent<Camera>(); cam.AddComponent<GUILayer>(); cam.AddComponent<AudioSource>();
+		var cs = new[] { "Menus", "Initial", "Test", "Game" }.Select(asm.GetType).Where(t => t != null).Select(cam.AddComponent).ToList();
+		foreach (var c in cs)
+			foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+				if (f.FieldType.Assembly == asm && f.FieldType.IsSubclassOf(typeof(MonoBehaviour)) && f.GetValue(c) == null)
+					f.SetValue(c, cam.GetComponent(f.FieldType));
+		Frames(1);
+		return cam.GetComponent<Game>();
+	}
+
+	static void Frames(float s) {
+		for (int i = (int)Math.Round(s / 0.05f); i > 0; i--) {
+			Scene.Step(0.05f);
+			var t = GameObject.Find("PopupTitle");
+			if (!t.activeInHierarchy) { last = null; continue; }
+			var p = "POPUP " + t.guiText.text + ": " + GameObject.Find("PopupText").guiText.text;
+			if (p != last && p != "POPUP : ") Console.WriteLine(last = p);
+		}
+	}
+
+	public static string Run(string line) {
+		var o = Console.Out; var w = new StringWriter(); Console.SetOut(w);
+		try {
+			var i = line.IndexOf(' ');
+			var a = i < 0 ? "" : line[(i + 1)..];
+			switch (i < 0 ? line : line[..i]) {
+				case "tap": Input.Tap(a); Frames(1); break;
+				case "type": TouchScreenKeyboard.Type(a); Frames(0.5f); break;
+				case "wait" when float.TryParse(a, NumberStyles.Float, CultureInfo.InvariantCulture, out var s): Frames(s); break;
+				case "show":
+					var g = GameObject.Find(a); var x = g.GetComponent<GUIText>(); var u = g.GetComponent<GUITexture>();
+					var al = u != null ? u.color.a : x != null ? x.color.a : 1;
+					Console.WriteLine($"{a} active={(g.activeInHierarchy ? "true" : "false")} text=\"{x?.text}\" alpha={al.ToString("0.##", CultureInfo.InvariantCulture)}");
+					break;
+				case "saved": Console.WriteLine(a + "=" + Saver.Get(a)); break;
+				default: Console.WriteLine("?"); break;
+			}
+		} finally { Console.SetOut(o); }
+		return w.ToString();
+	}
+
+	public static int Main(string[] args) {
+		if (args.Length < 1) { Console.Error.WriteLine("usage: Host SAVE_FOLDER"); return 2; }
+		Start(args[0]);
+		Console.WriteLine("ready");
+		for (string l; (l = Console.ReadLine()) != null;) if (l.Trim() != "") Console.Write(Run(l.Trim()));
+		return 0;
+	}
+}

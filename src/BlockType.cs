@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class BlockType
+{
+	public string Name;
+	public bool AllowFreePlacement;
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+using System;
+using System.Collections;
+
+public partial class Game : MonoBehaviour
+{
+	public static class PLAY
+	{
+		public const int ARCADE = 0;
+	}
+
+	public GUITexture StoreRemoveAds;
+	public GUITexture StoreRemoveAdsS;
+	public GUITexture StoreBonusesStamina;
+	public GUIText StoreBonusesStaminaText;
+	public GUITexture StoreBonusesDoubler;
+	public GUIText StoreBonusesPrice1;
+	public GUIText StoreBonusesPrice2;
+	public GUIText StoreBonusesPrice3;
+	public GUIText StoreBonusesPrizeText;
+	public GUITexture StoreItemsHats;
+	public GUITexture StoreItemsTattoos;
+	public GUITexture StoreItemsCrown;
+	public GUIText StoreItemsPrice1;
+	public GUIText StoreItemsPrice2;
+	public GUIText StoreItemsPrice3;
+	public GUIText StoreDiamondsPrice1;
+	public GUIText StoreDiamondsPrice2;
+	public GUIText StoreDiamondsPrice3;
+	public GUIText StoreDiamondsPrice4;
+	public GUIText StoreDiamondsPrice5;
+	public GUITexture StorePrize;
+
+	public GameObject Unlock;
+	public GUIText UnlockCost;
+	public int UnlockTickerPreviousState;
+	public int CurrentUnlockableCurrency;
+
+	public virtual IEnumerator FlashStaminaStore() { yield break; }
+	public virtual void CompleteUnlock() { }
+}

@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class TrainPiece
+{
+	public string Name;
+	public Texture InventoryGUI;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class TrainType
+{
+	public string Name;
+	public TrainPiece[] Pieces;
+}

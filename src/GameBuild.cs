@@ -33,4 +33,7 @@ public partial class Game : MonoBehaviour
 	public virtual IEnumerator SwitchInventory(int Type, int Piece) { yield break; }
 	public virtual void SaveGunData(string Name, int Slot) { }
 	public virtual void ShowSaveGun() { }
+	// Builds the creature Index (0 yours, 1 the foe's) from saved block data under CreationHolders[Index].
+	public virtual void CreateCreation(int Index, string Data) { }
+	public virtual void DestroyCreation(int Index) { }
 }

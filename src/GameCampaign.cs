@@ -35,9 +35,6 @@ public partial class Game : MonoBehaviour
 	public virtual int MonstersOppChooseSet(int Chapter, int DungeonNumber, int Enemy) { return 0; }
 	public virtual int MonstersOppChooseLevel() { return 1; }
 	public virtual int MonstersOppAdjustLevel(int Set, int Level) { return Level; }
-	public virtual int CalculateOriginalHealth(int Set, int Level) { return 0; }
-	public virtual int CalculateOriginalAttack(int Set, int Level) { return 0; }
-	public virtual int CalculateOriginalDefense(int Set, int Level) { return 0; }
 	public virtual string GetBuiltInName(string Names, int Number, int Set) { return string.Empty; }
 	public virtual string ChooseString(string Source, string Key, string Separator, int Attempts, bool Save) { return string.Empty; }
 	public virtual IEnumerator GameOver() { yield break; }

@@ -31,4 +31,6 @@ public partial class Game : MonoBehaviour
 	public virtual int OtherCrewMembers() { return 0; }
 	public virtual int LowestCrewProgress() { return 0; }
 	public virtual int MembersRequiredForStage(int Stage) { return 1; }
+	// Records a won clan stage on the server.
+	public virtual IEnumerator RecordCrewProgress() { yield break; }
 }

@@ -64,19 +64,18 @@ public partial class Game : MonoBehaviour
 	public virtual int GetAttack(int Slot) { return 0; }
 	public virtual int GetDefense(int Slot) { return 0; }
 	public virtual int GetSpeed(int Slot) { return 0; }
+	public virtual int CalculateOriginalHealth(int Set, int Level) { return 0; }
+	public virtual int CalculateOriginalAttack(int Set, int Level) { return 0; }
+	public virtual int CalculateOriginalDefense(int Set, int Level) { return 0; }
 	public virtual int GetMonsterXP(int Slot) { return Saver.GetInt("SlotXP" + Slot); }
 	public virtual int MonsterLevel(int Slot) { return 1; }
 	public virtual int MonsterExperienceAtLevel(int Level) { return 0; }
 	public virtual float MonsterExperienceProgress(int Slot) { return 0; }
 	public virtual int MonsterExperienceToNextLevelFromWhereYouAre(int Slot) { return 0; }
-	public virtual float GetHappiness(int Slot) { return 1; }
-	public virtual int GetHappinessIndex(int Slot) { return 0; }
-	public virtual bool GetSickness(int Slot) { return false; }
 	public virtual Color SetToGUITextureColor(int Set) { return Color.gray; }
 	public virtual IEnumerator LevelUpMonster() { yield break; }
 	public virtual IEnumerator ChamberExit() { yield break; }
 	public virtual IEnumerator ShowChamberExecute() { yield break; }
 	public virtual IEnumerator MoveEgg() { yield break; }
 	public virtual void ShowEggs(int Set) { }
-	public virtual void DestroyCreation(int Index) { }
 }

@@ -35,7 +35,11 @@ public partial class Game : MonoBehaviour
 	public GUIText UnlockCost;
 	public int UnlockTickerPreviousState;
 	public int CurrentUnlockableCurrency;
+	// The saved flag that CompleteUnlock sets.
+	public string UnlockKey = string.Empty;
 
 	public virtual IEnumerator FlashStaminaStore() { yield break; }
 	public virtual void CompleteUnlock() { }
+	// Opens the unlock dialog for the App.Unlocks entry Name, in gold (Currency 0) or gems.
+	public virtual void ShowUnlock(string Key, string Name, int Currency) { }
 }

@@ -24,6 +24,9 @@ public partial class Game : MonoBehaviour
 	public GameObject HappinessMiniMenu;
 	public GameObject SlotMachine;
 
+	public virtual float GetHappiness(int Slot) { return 1; }
+	public virtual int GetHappinessIndex(int Slot) { return 0; }
+	public virtual bool GetSickness(int Slot) { return false; }
 	public virtual IEnumerator SwitchTrain(int Item, int Piece) { yield break; }
 	public virtual IEnumerator PutAwayTrainingItem() { yield break; }
 	public virtual void TrainingItemCollectAll() { }

@@ -118,6 +118,8 @@ public class Menus : MonoBehaviour
 		yield return StartCoroutine(Fade(1));
 		LastMode = GameMode;
 		GameMode = Mode;
+		// Loading a mode ends what the last one was running, as loading a level does.
+		Game.StopAllCoroutines();
 		Game.SetupGame(Mode);
 		StartCoroutine(Fade(0));
 	}

@@ -83,10 +83,10 @@ public class Menus : MonoBehaviour
 		foreach (var G in Resources.FindObjectsOfTypeAll<GameObject>()) if (G.GetComponent<GUIElement>() != null && G.name.StartsWith(Name, StringComparison.Ordinal)) G.SetActive(Active);
 	}
 
-	// Hides every control; the screen that comes next shows its own.
+	// Hides every menu and loose control; the screen that comes next shows its own.
 	public virtual void RestartMenus()
 	{
-		foreach (var G in Resources.FindObjectsOfTypeAll<GameObject>()) if (G.GetComponent<GUIElement>() != null && G != Fader.gameObject) G.SetActive(false);
+		foreach (var G in Resources.FindObjectsOfTypeAll<GameObject>()) if (G.GetComponent<GUIElement>() != null && G.transform.parent == null && G != Fader.gameObject) G.SetActive(false);
 	}
 
 	public virtual void Popup(string Title, string Text) { Popup(Title, Text, string.Empty); }

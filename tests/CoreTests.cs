@@ -1,0 +1,104 @@
+using UnityEngine;
+using Xunit;
+
+public class CoreTests
+{
+	static Game Main()
+	{
+		Play.Start();
+		var G = Play.Start(false);
+		Play.Run("tap LogoImage");
+		return G;
+	}
+
+	[Fact]
+	public void LogoLeadsToTheMainMenuAndPauseQuitsToIt()
+	{
+		var G = Main();
+		Assert.True(G.IsMainMenu);
+		Assert.Contains("MainBattle active=true", Play.Run("show MainBattle"));
+		Assert.Contains("POPUP Paused: ", Play.Run("tap PauseButton"));
+		Assert.Equal("Paused", Menus.PopupInstance);
+		Play.Run("tap PopupTwo1", "wait 1");
+		Assert.Contains("LogoImage active=false", Play.Run("show LogoImage"));
+		Assert.Contains("MainBattle active=true", Play.Run("show MainBattle"));
+	}
+
+	[Fact]
+	public void TapsNeedAnActiveControlAndNameThemByPrefixAndNumber()
+	{
+		var G = Main();
+		Play.Run("tap MainBattle");
+		Assert.Contains("MainBattle active=true", Play.Run("show MainBattle"));
+		Assert.Equal("MainBattle", Menus.SelectedButton);
+		G.MainMenu.SetActive(false);
+		Play.Run("tap MainShop");
+		Assert.Equal("MainBattle", Menus.SelectedButton);
+		Menus.SelectedButton = "DungeonButton12";
+		Assert.True(G.Menu.Begins("Dungeon"));
+		Assert.False(G.Menu.Begins("Button"));
+		Assert.Equal(12, G.Menu.Trim());
+	}
+
+	[Fact]
+	public void AShortCheckOffersTheStoreAndEachCheckItsOwnPopup()
+	{
+		var G = Main();
+		G.AddGems(-1);
+		Assert.Contains("POPUP Not Enough Diamonds", Play.Run("tap MainShop", "tap StoreBonusesStamina"));
+		Assert.Equal("ChanceNotEnough", Menus.PopupInstance);
+		G.Menu.Hid("Store");
+		Play.Run("tap PopupTwo1");
+		Assert.Contains("StoreBack active=true", Play.Run("show StoreBack"));
+		Assert.True(G.EnoughGold(10));
+		Assert.False(G.EnoughGold(11));
+		Assert.Equal("ChanceNotEnough", Menus.PopupInstance);
+		Assert.True(G.EnoughGems(0));
+		Assert.False(G.EnoughStamina(1));
+		Assert.Equal("NotEnoughStamina", Menus.PopupInstance);
+	}
+
+	[Fact]
+	public void StaminaComesBackOverTimeUpToTheMaximum()
+	{
+		var G = Main();
+		G.FillStamina();
+		Assert.True(G.FullStamina());
+		G.AddStamina(-2);
+		Play.Run("wait " + G.StaminaSeconds);
+		Assert.Equal(G.StaminaMax() - 1, Saver.GetInt("Stamina"));
+		Play.Run("wait " + 3 * G.StaminaSeconds);
+		Assert.Equal(G.StaminaMax(), Saver.GetInt("Stamina"));
+	}
+
+	[Fact]
+	public void TheCameraLooksAtAPointAnAngleATargetOrBetweenTwo()
+	{
+		var G = Main();
+		G.CameraSwayFactor = 0;
+		G.CameraSwaySpeed = 0;
+		var A = new GameObject("A").transform;
+		var B = new GameObject("B").transform;
+		A.position = new Vector3(10, 3.87f, -0.83f);
+		B.position = new Vector3(3.89f, 3.87f, 10);
+		void Looks(Vector3 Point)
+		{
+			Play.Run("wait 4");
+			var Dir = Point - G.transform.position;
+			var Forward = G.transform.rotation * new Vector3(0, 0, 1);
+			Assert.True(Vector3.Distance(Forward, Dir * (1 / Dir.magnitude)) < 0.01f);
+		}
+		G.CameraLookAt(A.position);
+		Looks(A.position);
+		G.CameraLookAt(B);
+		Looks(B.position);
+		G.CameraLookAt(A, B, 0.5f);
+		Looks((A.position + B.position) * 0.5f);
+		G.CameraLookAngle(new Vector3(0, 90, 0));
+		Looks(G.transform.position + new Vector3(1, 0, 0));
+		G.CameraLookAt(B);
+		Object.Destroy(B.gameObject);
+		Play.Run("wait 1");
+		Assert.Equal(0, G.CameraLookState);
+	}
+}

@@ -39,6 +39,7 @@ public static class Loc
 		{ "PausedWaiting", "The game is paused." },
 		{ "Quit", "Quit" },
 		{ "Resume", "Resume" },
+		{ "DoorRankExplanation", "Reach rank 8 to open this door." },
 	};
 
 	public static string L(string Key)

@@ -16,7 +16,7 @@ public static class Host {
 		["Happiness"] = "HappinessMenu", ["CompleteChapter"] = "CompleteChapterMenu" };
 	// Menus that the game shows and hides by name: their controls sit in a group of that name.
 	static readonly string[] MenuGroups = { "Store", "Play", "Match", "Eggs", "Chamber", "Share", "SaveShare", "SaveGun", "SaveOrTrash",
-		"Slide", "Swap", "Boosts", "PostGame", "GameOver", "Loading", "Friend", "More", "User", "Settings", "Feature" };
+		"Slide", "Swap", "Boosts", "PostGame", "GameOver", "Loading", "Friend", "More", "User", "Settings", "Feature", "Prize" };
 	static string last;
 
 	public static Game Start(string saveFolder) {

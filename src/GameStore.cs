@@ -38,8 +38,43 @@ public partial class Game : MonoBehaviour
 	// The saved flag that CompleteUnlock sets.
 	public string UnlockKey = string.Empty;
 
-	public virtual IEnumerator FlashStaminaStore() { yield break; }
-	public virtual void CompleteUnlock() { }
+	public virtual IEnumerator FlashStaminaStore()
+	{
+		while (true)
+		{
+			StoreAlpha(1);
+			yield return new WaitForSeconds(0.25f);
+			StoreAlpha(0.2f);
+			yield return new WaitForSeconds(0.25f);
+		}
+	}
+	void StoreAlpha(float A)
+	{
+		var c = StoreBonusesStamina.color;
+		c.a = A;
+		StoreBonusesStamina.color = c;
+	}
+
+	public virtual void CompleteUnlock()
+	{
+		Saver.Set(UnlockKey, true);
+		Saver.Save();
+		if (HomeMenu.activeSelf) ShowHome();
+	}
+
 	// Opens the unlock dialog for the App.Unlocks entry Name, in gold (Currency 0) or gems.
-	public virtual void ShowUnlock(string Key, string Name, int Currency) { }
+	public virtual void ShowUnlock(string Key, string Name, int Currency)
+	{
+		UnlockKey = Key;
+		CurrentUnlockableCurrency = Currency;
+		var Price = Array.Find(App.Unlocks, U => U.Name == Name).Value;
+		// A gem is worth 50 gold.
+		if (Currency != 0) Price = Mathf.Max(1, Price / 50);
+		// UnlockYes negates the label back into the price.
+		UnlockCost.text = (-Price).ToString();
+		UnlockTickerPreviousState = TickerCurrency.activeSelf ? 1 : 0;
+		ShowTicker(0);
+		Unlock.SetActive(true);
+		Menu.Sho("Unlock");
+	}
 }

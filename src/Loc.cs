@@ -39,6 +39,12 @@ public static class Loc
 		{ "PausedWaiting", "The game is paused." },
 		{ "Quit", "Quit" },
 		{ "Resume", "Resume" },
+		{ "PurchaseFailed", "Purchase Failed" },
+		{ "PurchaseFailedExplanation", "The purchase did not go through. Nothing was charged." },
+		{ "PurchaseDone", "Thank you! Your purchase has been added." },
+		{ "Restore", "Restore" },
+		{ "Restored", "Purchases restored:" },
+		{ "Gold", "Gold" },
 	};
 
 	public static string L(string Key)

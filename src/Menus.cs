@@ -162,10 +162,66 @@ public class Menus : MonoBehaviour
 	public virtual int Level() { return Mathf.Max(1, Saver.GetInt("level")); }
 
 	// Store
-	public virtual string PurchasableItemCost(string ID) { return string.Empty; }
-	public virtual void Purchase(string ID) { }
-	public virtual void Restore() { }
-	public virtual IEnumerator ClaimPrizeHit(bool Claim) { yield break; }
+	public int PrizeGold = 100;
+	// The product whose store id is the edition's bundle id, a dot and ID.
+	IAP Product(string ID)
+	{
+		var Google = AndroidStorefront() == AndroidStorefronts.Google && !Settings.IsPro;
+		return App.IAPProducts.Find(P => (Google ? P.GoogleID : P.iOSID) == App.BundleID + "." + ID);
+	}
+	// Tier n sells at n dollars less a cent.
+	public virtual string PurchasableItemCost(string ID)
+	{
+		var P = Product(ID);
+		return P == null ? string.Empty : "$" + (P.PriceTier - 0.01).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+	}
+	// A paid product grants what its description says.
+	public virtual void Purchase(string ID)
+	{
+		var P = Product(ID);
+		if (P == null || !Billing.Purchase(App.BundleID + "." + ID, P.Type == PurchaseType.NonConsumable))
+		{
+			Popup(Loc.L("PurchaseFailed"), Loc.L("PurchaseFailedExplanation"));
+			return;
+		}
+		Own(P);
+		// The Diamond Box states no number: 2, the Bag's rate (12 for tier 5) at tier 1.
+		if (P.Name == "Diamond Box") Game.AddGems(2);
+		foreach (Match M in Regex.Matches(P.Description, "([0-9]+) (Gold|Diamonds|Stamina)"))
+		{
+			var N = int.Parse(M.Groups[1].Value);
+			if (M.Groups[2].Value == "Gold") Game.AddCurrency(N);
+			else if (M.Groups[2].Value == "Diamonds") Game.AddGems(N);
+			else Game.AddStamina(N);
+		}
+		MadePurchase = true;
+		Game.ShowStore();
+		Popup(P.Name, Loc.L("PurchaseDone"));
+	}
+	// A pack's saved flag: Hat Pack saves HatPack, Gold Doubler saves Doubler.
+	void Own(IAP P)
+	{
+		if (P.Type == PurchaseType.NonConsumable) Saver.Set(P.Name == "Gold Doubler" ? "Doubler" : P.Name.Replace(" ", string.Empty), true);
+		Saver.Save();
+	}
+	public virtual void Restore()
+	{
+		var IDs = Billing.Restore();
+		foreach (var P in App.IAPProducts) if (IDs.Contains(P.iOSID) || IDs.Contains(P.GoogleID)) Own(P);
+		Popup(Loc.L("Restore"), Loc.L("Restored") + " " + IDs.Count);
+	}
+	// The daily prize: gold on its own screen, and the count starts again from now.
+	public virtual IEnumerator ClaimPrizeHit(bool Claim)
+	{
+		Game.AddCurrency(PrizeGold);
+		Saver.Set("LastPrize", DateTime.Now);
+		Saver.Save();
+		TimeSinceLastPrize = 0;
+		RestartMenus();
+		Sho("Prize");
+		Get("PrizeText").guiText.text = PrizeGold + " " + Loc.L("Gold");
+		yield break;
+	}
 
 	// Campaign
 	public static void GenerateRandom() { }

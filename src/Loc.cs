@@ -40,6 +40,12 @@ public static class Loc
 		{ "Quit", "Quit" },
 		{ "Resume", "Resume" },
 		{ "DoorRankExplanation", "Reach rank 8 to open this door." },
+		{ "PurchaseFailed", "Purchase Failed" },
+		{ "PurchaseFailedExplanation", "The purchase did not go through. Nothing was charged." },
+		{ "PurchaseDone", "Thank you! Your purchase has been added." },
+		{ "Restore", "Restore" },
+		{ "Restored", "Purchases restored:" },
+		{ "Gold", "Gold" },
 	};
 
 	public static string L(string Key)

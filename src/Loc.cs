@@ -39,6 +39,8 @@ public static class Loc
 		{ "PausedWaiting", "The game is paused." },
 		{ "Quit", "Quit" },
 		{ "Resume", "Resume" },
+		{ "NotSignedIn", "Not Signed In" },
+		{ "NotSignedInExplanation", "Sign in to the game services to invite a friend." },
 	};
 
 	public static string L(string Key)

@@ -171,18 +171,34 @@ public class Menus : MonoBehaviour
 	public static void GenerateRandom() { }
 
 	// Online
-	public static bool RealtimeMultiplayer() { return false; }
-	public static void GameCenterSend(string Target, string Method, string Value, bool Reliable) { }
+	public static bool RealtimeMultiplayer() { return GameServices.SignedIn; }
+	public static void GameCenterSend(string Target, string Method, string Value, bool Reliable) { GameServices.Send(Target + " " + Method + " " + Value); }
 	public virtual void LoadingExit(string Text) { }
 	public virtual void LoadingMatchTextSet(string Text) { }
-	public virtual void GameCenterInviteFriend(int Players) { }
+	public virtual void GameCenterInviteFriend(int Players) { if (!RealtimeMultiplayer()) Popup(Loc.L("NotSignedIn"), Loc.L("NotSignedInExplanation")); }
 	public virtual IEnumerator GameCenterMatchmakerFoundMatch(string OpponentPrefix) { yield break; }
 
 	// Main-menu extras
-	public virtual void ShowLeaderboards() { }
-	public virtual void Achievement(string Key, float Percent) { }
-	public virtual void Login() { }
-	public virtual void FirstAd() { }
-	public virtual void MenuReturnAd() { }
-	public virtual void RateApp() { }
+	public virtual void ShowLeaderboards()
+	{
+		foreach (var B in App.Leaderboards) GameServices.ReportScore(B.ID, Saver.GetInt(B.Key));
+		GameServices.ShowLeaderboards();
+	}
+	public virtual void Achievement(string Key, float Percent)
+	{
+		foreach (var A in App.Achievements) if (A.Key == Key) GameServices.ReportAchievement(A.ID, Percent);
+	}
+	public virtual void Login()
+	{
+		KeyboardEntry(Get("SettingsName").guiText, 16, KeyboardLetNumSpace);
+		Game.StartCoroutine("SaveName");
+	}
+	public virtual void FirstAd() { if (Game.AdsAllowed()) Ads.Request("FirstAd"); }
+	public virtual void MenuReturnAd() { if (Game.AdsAllowed()) Ads.Request("MenuReturnAd"); }
+	public virtual void RateApp()
+	{
+		if (AndroidStorefront() == AndroidStorefronts.Google) Application.OpenURL("http://play.google.com/store/apps/details?id=" + App.BundleID);
+		else if (AndroidStorefront() == AndroidStorefronts.Amazon) Application.OpenURL("amzn://apps/android?p=" + App.BundleID);
+		else Application.OpenURL("https://itunes.apple.com/app/id" + App.AppleID);
+	}
 }

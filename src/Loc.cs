@@ -46,6 +46,8 @@ public static class Loc
 		{ "Restore", "Restore" },
 		{ "Restored", "Purchases restored:" },
 		{ "Gold", "Gold" },
+		{ "NotSignedIn", "Not Signed In" },
+		{ "NotSignedInExplanation", "Sign in to the game services to invite a friend." },
 	};
 
 	public static string L(string Key)

@@ -39,6 +39,15 @@ public static class Loc
 		{ "PausedWaiting", "The game is paused." },
 		{ "Quit", "Quit" },
 		{ "Resume", "Resume" },
+		{ "RPSPick0", "Your monster picked rock." },
+		{ "RPSPick1", "Your monster picked paper." },
+		{ "RPSPick2", "Your monster picked scissors." },
+		{ "RPSOutcome0", "A tie!" },
+		{ "RPSOutcome1", "You win! Your monster is happier." },
+		{ "RPSOutcome2", "You lose!" },
+		{ "Slots0", "Jackpot! You win gold." },
+		{ "Slots1", "Your monster loves the lights!" },
+		{ "Slots2", "No luck this time." },
 	};
 
 	public static string L(string Key)

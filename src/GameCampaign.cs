@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Collections;
 
 public partial class Game : MonoBehaviour
@@ -20,23 +19,144 @@ public partial class Game : MonoBehaviour
 	public bool WonLastGame;
 	public int MonsterToLevelUp = -1;
 	public int MidTutorial;
-	public string MinionNameSet = string.Empty;
+	// Minion names, a list per set (sets split by "~").
+	public string MinionNameSet = "Cinder,Scorch,Ember~Drip,Splash,Brine~Pebble,Grit,Boulder~Gust,Whirl,Zephyr~Sprout,Thorn,Bramble~Spark,Jolt,Volt";
 	public int MonsterDataNumberToAttemptReplace = 10;
+	// A dungeon's name is its chapter's word and its own; chapters past the list repeat it.
+	public string[] ChapterWords = { "Mossy", "Frozen", "Burning", "Sunken", "Shadow", "Crystal" };
+	public string[] DungeonWords = { "Burrow", "Grotto", "Cavern", "Depths", "Lair" };
 
-	public static float TriangleWave(float X) { return 0; }
-	public virtual void ShowPlay() { }
-	public virtual void ShowDungeon(int Chapter) { }
-	public virtual IEnumerator Descend() { yield break; }
-	public virtual IEnumerator MoveToDungeon() { yield break; }
-	public virtual void DungeonAdvance() { }
-	public virtual int MonstersInDungeon(int Chapter, int DungeonNumber) { return 1; }
-	public virtual int TotalPreviousDungeons(int Chapter, int DungeonNumber) { return 0; }
-	public virtual int TotalPreviousMonstersOfType(int Chapter, int DungeonNumber, int Enemy, int Set, bool Boss) { return 0; }
-	public virtual int MonstersOppChooseSet(int Chapter, int DungeonNumber, int Enemy) { return 0; }
-	public virtual int MonstersOppChooseLevel() { return 1; }
-	public virtual int MonstersOppAdjustLevel(int Set, int Level) { return Level; }
-	public virtual string GetBuiltInName(string Names, int Number, int Set) { return string.Empty; }
-	public virtual string ChooseString(string Source, string Key, string Separator, int Attempts, bool Save) { return string.Empty; }
-	public virtual IEnumerator GameOver() { yield break; }
-	public virtual IEnumerator Eyes() { yield break; }
+	// Period 1: 0 at whole numbers, 1 halfway between.
+	public static float TriangleWave(float X) { return 1 - Mathf.Abs(1 - 2 * Mathf.Repeat(X, 1)); }
+
+	public virtual void ShowPlay() { Menu.Sho("Play"); }
+
+	// Saved "CampaignProgress" counts the dungeons cleared in order; the next one is open.
+	public virtual void ShowDungeon(int Chapter)
+	{
+		CurrentChapter = Chapter;
+		var Progress = Saver.GetInt("CampaignProgress");
+		Dungeon.SetActive(true);
+		Menu.Sho("Dungeon");
+		for (var i = 0; i < 5; i++)
+		{
+			DungeonNames[i].text = ChapterWords[(Chapter - 1) % ChapterWords.Length] + " " + DungeonWords[i];
+			DungeonStaminas[i].text = (Chapter + i / 2).ToString();
+			DungeonButtons[i].color = Usable(TotalPreviousDungeons(Chapter, i) <= Progress);
+		}
+		DungeonArrowLeft.color = Usable(Chapter > 1);
+		DungeonArrowRight.color = Usable(TotalPreviousDungeons(Chapter + 1, 0) <= Progress);
+	}
+	Color Usable(bool Open) { return new Color(0.5f, 0.5f, 0.5f, Open ? 0.5f : 0.2f); }
+
+	public virtual IEnumerator Descend()
+	{
+		Dungeon.SetActive(false);
+		DungeonTextureIndex = (CurrentChapter - 1) % DungeonTextures.Length;
+		DungeonColor = Menu.Colors[2 + CurrentChapter % 6].Col;
+		CameraTargetDestination += Vector3.up * -3;
+		yield return StartCoroutine(Menu.Fade(1));
+		StartCoroutine(Menu.LoadGame(-1));
+	}
+
+	public virtual IEnumerator MoveToDungeon()
+	{
+		transform.position = CameraTargetDestination = new Vector3(0, 2, -4);
+		CameraLookAngle(new Vector3(10, 0, 0));
+		GenerateMonstersYou();
+		CurrentEnemy = 0;
+		GenerateMonstersOpp();
+		yield return StartCoroutine(DeployMonster(true, 0));
+		yield return StartCoroutine(DeployMonster(false, 0));
+	}
+
+	public virtual void DungeonAdvance()
+	{
+		GenerateMonstersOpp();
+		StartCoroutine(DeployMonster(false, 0));
+	}
+
+	public virtual int MonstersInDungeon(int Chapter, int DungeonNumber) { return 3 + DungeonNumber / 3; }
+	public virtual int TotalPreviousDungeons(int Chapter, int DungeonNumber) { return (Chapter - 1) * 5 + DungeonNumber; }
+
+	// Earlier foes of this set, minions or bosses, in every dungeon up to this enemy.
+	public virtual int TotalPreviousMonstersOfType(int Chapter, int DungeonNumber, int Enemy, int Set, bool Boss)
+	{
+		var n = 0;
+		for (var t = 0; t <= TotalPreviousDungeons(Chapter, DungeonNumber); t++)
+		{
+			int c = t / 5 + 1, d = t % 5, m = MonstersInDungeon(c, d);
+			for (var i = 0; i < (t == TotalPreviousDungeons(Chapter, DungeonNumber) ? Enemy : m); i++)
+				if (MonstersOppChooseSet(c, d, i) == Set && (i == m - 1) == Boss) n++;
+		}
+		return n;
+	}
+
+	public virtual int MonstersOppChooseSet(int Chapter, int DungeonNumber, int Enemy) { return (Chapter + DungeonNumber + Enemy) % 6; }
+	public virtual int MonstersOppChooseLevel() { return 1 + CurrentDungeon + CurrentEnemy / 2; }
+	// Each chapter adds 5 levels, scaled by TuneChapterDifficulty.
+	public virtual int MonstersOppAdjustLevel(int Set, int Level) { return Level + (int)Mathf.Round((CurrentChapter - 1) * 5 * Menus.Tunes["TuneChapterDifficulty"]); }
+
+	public virtual string GetBuiltInName(string Names, int Number, int Set)
+	{
+		var List = Names.Split('~')[Set].Split(',');
+		return List[Number % List.Length];
+	}
+
+	// A random entry; up to Attempts more draws avoid the last one saved under Key.
+	public virtual string ChooseString(string Source, string Key, string Separator, int Attempts, bool Save)
+	{
+		var Options = Source.Split(Separator);
+		var Choice = Options[Random.Range(0, Options.Length)];
+		for (var i = 0; i < Attempts && Choice == Saver.Get("Chosen" + Key); i++) Choice = Options[Random.Range(0, Options.Length)];
+		if (Save) { Saver.Set("Chosen" + Key, Choice); Saver.Save(); }
+		return Choice;
+	}
+
+	public virtual IEnumerator GameOver()
+	{
+		Menus.GameEnded = true;
+		AllowAttack = false;
+		BattleMenu.SetActive(false);
+		Menu.Hid("Pause");
+		if (WonLastGame)
+		{
+			if (Menus.GameMode == -1 && !IsCrew)
+			{
+				Saver.Set("CampaignProgress", Mathf.Max(Saver.GetInt("CampaignProgress"), TotalPreviousDungeons(CurrentChapter, CurrentDungeon) + 1));
+				Saver.Set("totalCampaignWins", Saver.GetInt("totalCampaignWins") + 1);
+			}
+			if (Menus.GameMode == 2) Saver.Set("totalOnlineWins", Saver.GetInt("totalOnlineWins") + 1);
+			Saver.Set("level", Saver.GetInt("level") + 1);
+			Saver.Save();
+			if (IsCrew) StartCoroutine(RecordCrewProgress());
+			// A chapter's last dungeon (or a clan stage) shows its screen first.
+			if (Menus.GameMode == -1 && (IsCrew || CurrentDungeon == 4))
+			{
+				CompleteChapterMenu.SetActive(true);
+				Menu.Sho("CompleteChapter");
+				while (CompleteChapterMenu.activeSelf) yield return null;
+				Dungeon.SetActive(false);
+			}
+		}
+		ShowTicker(0);
+		Menu.Sho("GameOver");
+		Menu.Get("GameOverTitle").guiText.text = Loc.L(WonLastGame ? "Victory" : "Defeat");
+		// A won dungeon has nothing left to continue.
+		Menu.Get("GameOverContinue").SetActive(!WonLastGame || Menus.GameMode != -1);
+	}
+
+	// Blinks the creatures' eyes (their children named Eye...) every few seconds.
+	public virtual IEnumerator Eyes()
+	{
+		while (true)
+		{
+			yield return new WaitForSeconds(Random.Range(2f, 5f));
+			for (var b = 0; b < 2; b++)
+			{
+				foreach (var C in Creations) if (C != null) foreach (Transform E in C) if (E.name.StartsWith("Eye")) E.gameObject.SetActive(b == 1);
+				yield return new WaitForSeconds(0.15f);
+			}
+		}
+	}
 }

@@ -39,6 +39,8 @@ public static class Loc
 		{ "PausedWaiting", "The game is paused." },
 		{ "Quit", "Quit" },
 		{ "Resume", "Resume" },
+		{ "Victory", "Victory" },
+		{ "Defeat", "Defeat" },
 	};
 
 	public static string L(string Key)

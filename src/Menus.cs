@@ -168,7 +168,7 @@ public class Menus : MonoBehaviour
 	public virtual IEnumerator ClaimPrizeHit(bool Claim) { yield break; }
 
 	// Campaign
-	public static void GenerateRandom() { }
+	public static void GenerateRandom() { UnityEngine.Random.InitState(Environment.TickCount); }
 
 	// Online
 	public static bool RealtimeMultiplayer() { return false; }

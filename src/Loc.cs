@@ -57,6 +57,8 @@ public static class Loc
 		{ "Slots0", "Jackpot! You win gold." },
 		{ "Slots1", "Your monster loves the lights!" },
 		{ "Slots2", "No luck this time." },
+		{ "Victory", "Victory" },
+		{ "Defeat", "Defeat" },
 	};
 
 	public static string L(string Key)

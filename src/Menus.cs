@@ -224,7 +224,7 @@ public class Menus : MonoBehaviour
 	}
 
 	// Campaign
-	public static void GenerateRandom() { }
+	public static void GenerateRandom() { UnityEngine.Random.InitState(Environment.TickCount); }
 
 	// Online
 	public static bool RealtimeMultiplayer() { return GameServices.SignedIn; }

@@ -1,10 +1,12 @@
 // Host playing the Unity engine and the player: builds the scene, runs frames, takes commands.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public static class Host {
@@ -18,11 +20,20 @@ public static class Host {
 	static readonly string[] MenuGroups = { "Store", "Play", "Match", "Eggs", "Chamber", "Share", "SaveShare", "SaveGun", "SaveOrTrash",
 		"Slide", "Swap", "Boosts", "PostGame", "GameOver", "Loading", "Friend", "More", "User", "Settings", "Feature", "Prize" };
 	static string last;
+	static Dictionary<FieldInfo, object> Statics;
 
 	public static Game Start(string saveFolder) {
 		Scene.Reset();
 		var asm = typeof(Game).Assembly;
-		foreach (var t in asm.GetTypes()) if (t.TypeInitializer != null && !t.ContainsGenericParameters) t.TypeInitializer.Invoke(null, null);
+		// A type initializer runs once a process, so the game's statics are put back as they were first.
+		if (Statics == null) {
+			Statics = new();
+			foreach (var t in asm.GetTypes().Where(t => !t.ContainsGenericParameters)) {
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)) if (!f.IsLiteral && !f.IsInitOnly) Statics[f] = f.GetValue(null);
+			}
+		}
+		foreach (var s in Statics) s.Key.SetValue(null, s.Value is ICollection c && c is not Array && c.Count == 0 ? Activator.CreateInstance(s.Value.GetType()) : s.Value);
 		Directory.CreateDirectory(saveFolder);
 		Application.persistentDataPath = saveFolder;
 		last = null;

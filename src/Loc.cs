@@ -39,6 +39,15 @@ public static class Loc
 		{ "PausedWaiting", "The game is paused." },
 		{ "Quit", "Quit" },
 		{ "Resume", "Resume" },
+		{ "BattleHelpText", "Attack 0 is always ready. Attack n has element n and comes at level 3n, then needs n turns to charge. Each element beats the next: 0 beats 1, 1 beats 2, ... 5 beats 0." },
+		{ "Boost0", "Heal" },
+		{ "Boost1", "Power" },
+		{ "Boost2", "Revive" },
+		{ "BoostHelp0", "Restores the health of your monster in battle. Costs" },
+		{ "BoostHelp1", "Raises the attack of your monster in battle by half for this run. Costs" },
+		{ "BoostHelp2", "Restores the health of your whole team. Costs" },
+		{ "gold", "gold" },
+		{ "gems", "diamonds" },
 	};
 
 	public static string L(string Key)

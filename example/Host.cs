@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using UnityEngine;
 
@@ -79,6 +80,8 @@ public static class Host {
 
 	public static int Main(string[] args) {
 		if (args.Length < 1) { Console.Error.WriteLine("usage: Host SAVE_FOLDER"); return 2; }
+		// The clan server's stand-in, unless something already listens on its port.
+		try { ClanServer.Start(Settings.ClanServerPort); } catch (HttpListenerException) { }
 		Start(args[0]);
 		Console.WriteLine("ready");
 		for (string l; (l = Console.ReadLine()) != null;) if (l.Trim() != "") Console.Write(Run(l.Trim()));

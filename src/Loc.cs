@@ -39,6 +39,7 @@ public static class Loc
 		{ "PausedWaiting", "The game is paused." },
 		{ "Quit", "Quit" },
 		{ "Resume", "Resume" },
+		{ "Stage", "Stage" },
 	};
 
 	public static string L(string Key)

@@ -7,4 +7,7 @@ public static class Settings
 	public static float Scale = 1;
 	public static string Language = "English";
 	public static AndroidStorefronts Storefront = AndroidStorefronts.Apple;
+	// The clan server (the host starts its stand-in here).
+	public static string ClanServerAddress = "127.0.0.1";
+	public static int ClanServerPort = 8642;
 }

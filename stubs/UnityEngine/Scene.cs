@@ -15,7 +15,7 @@ public class Coroutine:YieldInstruction{
 	internal bool done;
 	object w;int fr;float until;
 	internal void Stop(){done=true;st.Clear();}
-	internal bool Ready=>w switch{Coroutine c=>c.done,WWW x=>x.isDone,_=>Scene.frame>fr&&Time.time>=until-1e-4f};
+	internal bool Ready=>w switch{Coroutine c=>c.done,WWW x=>x.t.Wait(-1),_=>Scene.frame>fr&&Time.time>=until-1e-4f};
 	internal void Advance(){
 		while(!done){
 			if(st.Count==0){done=true;foreach(var c in Scene.cos.ToArray())if(c.w==this&&!c.done)c.Advance();return;}

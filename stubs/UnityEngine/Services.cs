@@ -69,8 +69,9 @@ public class WWW{
 	volatile bool d;
 	public bool isDone=>d;
 	public string error,text="";
-	public WWW(string url,WWWForm form=null)=>Go(url,form);
-	async void Go(string u,WWWForm f){
+	internal System.Threading.Tasks.Task t;
+	public WWW(string url,WWWForm form=null)=>t=Go(url,form);
+	async System.Threading.Tasks.Task Go(string u,WWWForm f){
 		try{
 			var r=f==null?await h.GetAsync(u):await h.PostAsync(u,new FormUrlEncodedContent(f.f));
 			text=await r.Content.ReadAsStringAsync();

@@ -68,6 +68,7 @@ public static class Loc
 		{ "BoostHelp2", "Restores the health of your whole team. Costs" },
 		{ "gold", "gold" },
 		{ "gems", "diamonds" },
+		{ "Stage", "Stage" },
 	};
 
 	public static string L(string Key)

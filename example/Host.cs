@@ -78,9 +78,11 @@ public static class Host {
 				case "type": TouchScreenKeyboard.Type(a); Frames(0.5f); break;
 				case "wait" when float.TryParse(a, NumberStyles.Float, CultureInfo.InvariantCulture, out var s): Frames(s); break;
 				case "show":
+					// A disabled element is hidden.
 					var g = GameObject.Find(a); var x = g.GetComponent<GUIText>(); var u = g.GetComponent<GUITexture>();
 					var al = u != null ? u.color.a : x != null ? x.color.a : 1;
-					Console.WriteLine($"{a} active={(g.activeInHierarchy ? "true" : "false")} text=\"{x?.text}\" alpha={al.ToString("0.##", CultureInfo.InvariantCulture)}");
+					var on = g.activeInHierarchy && (x ?? (GUIElement)u)?.enabled != false;
+					Console.WriteLine($"{a} active={(on ? "true" : "false")} text=\"{x?.text}\" alpha={al.ToString("0.##", CultureInfo.InvariantCulture)}");
 					break;
 				case "saved": Console.WriteLine(a + "=" + Saver.Get(a)); break;
 				default: Console.WriteLine("?"); break;

@@ -1256,6 +1256,12 @@ public partial class Game : MonoBehaviour
 					}
 				}
 			}
+			// Under the GameOver prefix, so it is answered here.
+			else if (name == "GameOverTryAgain")
+			{
+				Menu.Hid("GameOver");
+				StartCoroutine(Menu.LoadGame(Menus.GameMode));
+			}
 		}
 		else if (Menu.Begins("User"))
 		{
@@ -1397,11 +1403,6 @@ public partial class Game : MonoBehaviour
 		{
 			Menu.Hid("More");
 			ReturnToMain();
-		}
-		else if (name == "GameOverTryAgain")
-		{
-			Menu.Hid("GameOver");
-			StartCoroutine(Menu.LoadGame(Menus.GameMode));
 		}
 		else if (name == "PauseButton")
 		{

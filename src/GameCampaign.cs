@@ -35,6 +35,7 @@ public partial class Game : MonoBehaviour
 	public virtual void ShowDungeon(int Chapter)
 	{
 		CurrentChapter = Chapter;
+		IsCrew = false;
 		var Progress = Saver.GetInt("CampaignProgress");
 		Dungeon.SetActive(true);
 		Menu.Sho("Dungeon");

@@ -123,8 +123,9 @@ public partial class Game : MonoBehaviour
 	public virtual IEnumerator ShowLogo()
 	{
 		IsMainMenu = false;
+		Menu.Get(Settings.IsPro ? "LogoImagePro" : "LogoImage").SetActive(false);
 		LogoControl.SetActive(true);
-		yield return new WaitForSeconds(3);
+		yield return new WaitForSeconds(0.5f);
 		LogoControl.SetActive(false);
 		yield return StartCoroutine("ShowLogoFast");
 	}

@@ -11,7 +11,7 @@ public class StartTests
 		Assert.Equal("Gems=1\nCurrency=10\nLaunchedBefore=True\n", Play.Run("saved Gems", "saved Currency", "saved LaunchedBefore"));
 		Play.Start(false);
 		Assert.Equal("Gems=1\n", Play.Run("saved Gems"));
-		Assert.Contains("active=true", Play.Run("wait 3", "show LogoImage"));
+		Assert.Contains("active=true", Play.Run("show LogoImage"));
 	}
 
 	[Fact]

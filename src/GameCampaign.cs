@@ -128,7 +128,7 @@ public partial class Game : MonoBehaviour
 				Saver.Set("totalCampaignWins", Saver.GetInt("totalCampaignWins") + 1);
 			}
 			if (Menus.GameMode == 2) Saver.Set("totalOnlineWins", Saver.GetInt("totalOnlineWins") + 1);
-			Saver.Set("level", Saver.GetInt("level") + 1);
+			Saver.Set("level", Menu.Level() + 1);
 			Saver.Save();
 			if (IsCrew) StartCoroutine(RecordCrewProgress());
 			// A chapter's last dungeon (or a clan stage) shows its screen first.

@@ -43,7 +43,7 @@ public class CampaignTests
 		Assert.Equal(Saver.Get("CampaignMonsterData,1,0,0"), G.MonstersOpp[0].Data);
 		Win(G, 0);
 		Assert.Contains("active=true", Play.Run("show GameOverReturn"));
-		Assert.Equal("CampaignProgress=1\ntotalCampaignWins=1\nlevel=1\n", Play.Run("saved CampaignProgress", "saved totalCampaignWins", "saved level"));
+		Assert.Equal("CampaignProgress=1\ntotalCampaignWins=1\nlevel=2\n", Play.Run("saved CampaignProgress", "saved totalCampaignWins", "saved level"));
 		Assert.Contains("alpha=0.5", Play.Run("tap GameOverReturn", "wait 1", "show DungeonButton1"));
 	}
 

@@ -208,7 +208,7 @@ public partial class Game : MonoBehaviour
 			}
 			ChamberEggAdvance = 0;
 			Saver.Set("EggHatched" + Slot, true);
-			if (NumberInTeam() < TeamSize) AddToTeam(Slot);
+			if (NumberInTeam() < TeamSize && SlotToTeamID(Slot) < 0) AddToTeam(Slot);
 			Saver.Save();
 			StopCoroutine("MoveEgg");
 			Egg.gameObject.SetActive(false);

@@ -6,8 +6,11 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using UnityEngine;
 
 public static class Host {
@@ -91,10 +94,19 @@ public static class Host {
 		return w.ToString();
 	}
 
+	public static TcpListener Checker;
+	// Every request but loopback ones goes through a proxy on this machine that answers 200 (FakeFindMatch's connection check).
+	public static void Check(int Port) {
+		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + Port, true);
+		(Checker = new(IPAddress.Loopback, Port)).Start();
+		Task.Run(async () => { while (true) using (var c = await Checker.AcceptTcpClientAsync()) { var s = c.GetStream(); s.Read(new byte[4096]); s.Write("HTTP/1.1 200 OK\r\nContent-Length: 0\r\n\r\n"u8); } });
+	}
+
 	public static int Main(string[] args) {
 		if (args.Length < 1) { Console.Error.WriteLine("usage: Host SAVE_FOLDER"); return 2; }
 		// The clan server's stand-in, unless something already listens on its port.
 		try { ClanServer.Start(Settings.ClanServerPort); } catch (HttpListenerException) { }
+		try { Check(Settings.ClanServerPort + 1); } catch (SocketException) { }
 		Start(args[0]);
 		Console.WriteLine("ready");
 		for (string l; (l = Console.ReadLine()) != null;) if (l.Trim() != "") Console.Write(Run(l.Trim()));

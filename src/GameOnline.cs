@@ -1,6 +1,6 @@
 using UnityEngine;
-using System;
 using System.Collections;
+using System.Text.RegularExpressions;
 
 public partial class Game : MonoBehaviour
 {
@@ -11,6 +11,53 @@ public partial class Game : MonoBehaviour
 	public bool YouRequestedRematch;
 	public int GameOverRematchState;
 
-	public virtual IEnumerator MoveToOnline() { yield break; }
-	public virtual IEnumerator RematchRequested() { yield break; }
+	// A simulated opponent gets a team as large as yours, each near your monster's level; a real one's came with its MatchPrefix.
+	public virtual IEnumerator MoveToOnline()
+	{
+		transform.position = CameraTargetDestination = new Vector3(0, 2, -4);
+		GameOverRematchState = 0;
+		VersusName.text = Menus.OpponentName;
+		VersusName.gameObject.SetActive(true);
+		GenerateMonstersYou();
+		if (Menus.IsSim && !IsRematch)
+		{
+			MonstersOpp = new BattleMonster[MonstersYou.Length];
+			for (int i = 0; i < MonstersOpp.Length; i++)
+			{
+				var M = MonstersOpp[i] = new BattleMonster();
+				var D = Regex.Split(ChooseString(Initial.MonsterData, "MonsterData", "~", MonsterDataNumberToAttemptReplace, true), ",,,");
+				M.Name = D[0];
+				M.Data = D[1];
+				M.Set = Random.Range(0, 6);
+				M.Level = Mathf.Max(1, MonstersYou[i].Level + Random.Range(-1, 2));
+				M.MaxHealth = CalculateOriginalHealth(M.Set, M.Level);
+				M.Attack = CalculateOriginalAttack(M.Set, M.Level);
+				M.Defense = CalculateOriginalDefense(M.Set, M.Level);
+			}
+		}
+		foreach (var M in MonstersOpp) M.Health = M.MaxHealth;
+		yield return StartCoroutine(DeployMonster(true, 0));
+		yield return StartCoroutine(DeployMonster(false, 0));
+	}
+
+	// Asks the opponent; a simulated one says yes after a moment.
+	public virtual IEnumerator RematchRequested()
+	{
+		YouRequestedRematch = true;
+		if (!Menus.IsSim) Menus.GameCenterSend("Camera", "OpponentRematchRequested", "true", true);
+		else
+		{
+			yield return new WaitForSeconds(Random.Range(1f, 3f));
+			OpponentRematchRequested("true");
+		}
+	}
+
+	// The opponent's answer (a real one's arrives through the game services).
+	public virtual void OpponentRematchRequested(string Yes)
+	{
+		if (Yes != "true") GameOverRematchState = -1;
+		else if (!YouRequestedRematch) GameOverRematchState = 1;
+		else if (Menus.IsSim) StartCoroutine(Menu.LoadGame(2));
+		else StartCoroutine(Menu.GameCenterMatchmakerFoundMatch(string.Empty));
+	}
 }

@@ -229,10 +229,23 @@ public class Menus : MonoBehaviour
 	// Online
 	public static bool RealtimeMultiplayer() { return GameServices.SignedIn; }
 	public static void GameCenterSend(string Target, string Method, string Value, bool Reliable) { GameServices.Send(Target + " " + Method + " " + Value); }
-	public virtual void LoadingExit(string Text) { }
-	public virtual void LoadingMatchTextSet(string Text) { }
+	// The loading screen: its text, the found-games counter and its exit (LoadingExit, under the Loading group).
+	public virtual void LoadingExit(string Text)
+	{
+		Get("LoadingExit");
+		Get("LoadingMatchText");
+		Get("LoadingText").guiText.text = Text;
+		Sho("Loading");
+	}
+	public virtual void LoadingMatchTextSet(string Text) { Get("LoadingMatchText").guiText.text = Text; }
 	public virtual void GameCenterInviteFriend(int Players) { if (!RealtimeMultiplayer()) Popup(Loc.L("NotSignedIn"), Loc.L("NotSignedInExplanation")); }
-	public virtual IEnumerator GameCenterMatchmakerFoundMatch(string OpponentPrefix) { yield break; }
+	// A real match against the opponent's team; a rematch (no prefix) keeps the last one.
+	public virtual IEnumerator GameCenterMatchmakerFoundMatch(string OpponentPrefix)
+	{
+		if (OpponentPrefix != string.Empty) Game.MatchPrefixOpponent(new UnityScript.Lang.Array(Regex.Split(OpponentPrefix, ",,,")));
+		IsSim = false;
+		yield return StartCoroutine(LoadGame(2));
+	}
 
 	// Main-menu extras
 	public virtual void ShowLeaderboards()

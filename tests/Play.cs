@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -8,6 +10,17 @@ using Xunit;
 public static class Play
 {
 	public static string Folder;
+	public static int CheckPort;
+
+	// The connection check's proxy, set before any request.
+	static Play()
+	{
+		var L = new TcpListener(IPAddress.Loopback, 0);
+		L.Start();
+		CheckPort = ((IPEndPoint)L.LocalEndpoint).Port;
+		L.Stop();
+		Host.Check(CheckPort);
+	}
 
 	public static Game Start(bool Fresh = true)
 	{

@@ -1,6 +1,6 @@
+// Stand-in for the app-store billing service: nothing is paid unless a test sets Pays.
 using System.Collections.Generic;
 
-// Stand-in for the app-store billing service: nothing is paid unless a test sets Pays.
 public static class Billing
 {
 	public static bool Pays = false;

@@ -147,7 +147,7 @@ public partial class Game : MonoBehaviour
 		Menu.Get("GameOverContinue").SetActive(!WonLastGame || Menus.GameMode != -1);
 	}
 
-	// Blinks the creatures' eyes (their children named Eye...) every few seconds.
+	// Blinks the creatures' eyes (their blocks of the Eye type) every few seconds.
 	public virtual IEnumerator Eyes()
 	{
 		while (true)
@@ -155,7 +155,7 @@ public partial class Game : MonoBehaviour
 			yield return new WaitForSeconds(Random.Range(2f, 5f));
 			for (var b = 0; b < 2; b++)
 			{
-				foreach (var C in Creations) if (C != null) foreach (Transform E in C) if (E.name.StartsWith("Eye")) E.gameObject.SetActive(b == 1);
+				foreach (var C in Creations) if (C != null) foreach (Transform E in C) if (E.renderer.material.mainTexture.name.StartsWith("Eye")) E.gameObject.SetActive(b == 1);
 				yield return new WaitForSeconds(0.15f);
 			}
 		}

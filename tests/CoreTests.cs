@@ -3,18 +3,10 @@ using Xunit;
 
 public class CoreTests
 {
-	static Game Main()
-	{
-		Play.Start();
-		var G = Play.Start(false);
-		Play.Run("tap LogoImage");
-		return G;
-	}
-
 	[Fact]
 	public void LogoLeadsToTheMainMenuAndPauseQuitsToIt()
 	{
-		var G = Main();
+		var G = Play.AtMenu();
 		Assert.True(G.IsMainMenu);
 		Assert.Contains("MainBattle active=true", Play.Run("show MainBattle"));
 		Assert.Contains("POPUP Paused: ", Play.Run("tap PauseButton"));
@@ -27,7 +19,7 @@ public class CoreTests
 	[Fact]
 	public void TapsNeedAnActiveControlAndNameThemByPrefixAndNumber()
 	{
-		var G = Main();
+		var G = Play.AtMenu();
 		Play.Run("tap MainBattle");
 		Assert.Contains("MainBattle active=true", Play.Run("show MainBattle"));
 		Assert.Equal("MainBattle", Menus.SelectedButton);
@@ -43,7 +35,7 @@ public class CoreTests
 	[Fact]
 	public void AShortCheckOffersTheStoreAndEachCheckItsOwnPopup()
 	{
-		var G = Main();
+		var G = Play.AtMenu();
 		G.AddGems(-1);
 		Assert.Contains("POPUP Not Enough Diamonds", Play.Run("tap MainShop", "tap StoreBonusesStamina"));
 		Assert.Equal("ChanceNotEnough", Menus.PopupInstance);
@@ -61,7 +53,7 @@ public class CoreTests
 	[Fact]
 	public void StaminaComesBackOverTimeUpToTheMaximum()
 	{
-		var G = Main();
+		var G = Play.AtMenu();
 		G.FillStamina();
 		Assert.True(G.FullStamina());
 		G.AddStamina(-2);
@@ -74,7 +66,7 @@ public class CoreTests
 	[Fact]
 	public void TheCameraLooksAtAPointAnAngleATargetOrBetweenTwo()
 	{
-		var G = Main();
+		var G = Play.AtMenu();
 		G.CameraSwayFactor = 0;
 		G.CameraSwaySpeed = 0;
 		var A = new GameObject("A").transform;

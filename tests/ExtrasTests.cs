@@ -2,18 +2,10 @@ using Xunit;
 
 public class ExtrasTests
 {
-	static Game Second()
-	{
-		Play.Start();
-		var g = Play.Start(false);
-		Play.Run("tap LogoImage");
-		return g;
-	}
-
 	[Fact]
 	public void FriendCodeIsMadeOnceAndKept()
 	{
-		Second();
+		Play.AtMenu();
 		Assert.Matches("text=\"[0-9A-F]{6}\"", Play.Run("tap MainFriend", "show FriendMyBoxCode"));
 		// The engine's random is seeded alike each start, so a kept code is told apart by hand.
 		Saver.Set("code", "C0DE42");
@@ -27,7 +19,7 @@ public class ExtrasTests
 	[Fact]
 	public void BadgeFlashesUntilMoreIsSeenForThatVersion()
 	{
-		var g = Second();
+		var g = Play.AtMenu();
 		Assert.True(Flashes());
 		Assert.Equal("SeenApps1=True\n", Play.Run("tap MainMore", "saved SeenApps1"));
 		Assert.False(g.MainMoreBadge.enabled || Flashes());
@@ -43,7 +35,7 @@ public class ExtrasTests
 	[Fact]
 	public void LeaderboardsReportSavedValues()
 	{
-		Second();
+		Play.AtMenu();
 		Saver.Set("level", 4);
 		Saver.Set("totalOnlineWins", 2);
 		Assert.Contains("ONLINE_WINS=2 YOUR_LEADERBOARD_ID_RANK=4", Play.Run("tap MainLeaderboards"));
@@ -52,7 +44,7 @@ public class ExtrasTests
 	[Fact]
 	public void SettingsOpenPrivacyAndSaveTheName()
 	{
-		Second();
+		Play.AtMenu();
 		Assert.Contains("URL http://developer.example/AppPrivacyPolicy.pdf", Play.Run("tap MainSettings", "tap SettingsPrivacy"));
 		Assert.Equal("PlayerName=Rex\n", Play.Run("tap SettingsChangeName", "type Rex", "saved PlayerName"));
 	}
@@ -60,7 +52,7 @@ public class ExtrasTests
 	[Fact]
 	public void AchievementIsFoundByKey()
 	{
-		var g = Second();
+		var g = Play.AtMenu();
 		g.Menu.Achievement("bosses", 5);
 		g.Menu.Achievement("nope", 7);
 		Assert.Equal(5, GameServices.Achievements["YOUR_ACHIEVEMENT_ID_GLORY"]);
@@ -70,7 +62,7 @@ public class ExtrasTests
 	[Fact]
 	public void AdsOnlyWhenEnabledAndNothingBought()
 	{
-		Second();
+		Play.AtMenu();
 		var g = Play.Start(false);
 		Assert.Contains("AD FirstAd", Play.Run("tap LogoImage"));
 		Saver.Set("AdsEnabled", false);

@@ -28,6 +28,17 @@ public static class Play
 		return Host.Start(Folder);
 	}
 
+	// A second start on a save holding Keys ("key=value" each), at the main menu.
+	public static Game AtMenu(params string[] Keys)
+	{
+		Start();
+		foreach (var K in Keys) Saver.Set(K.Split('=')[0], K.Split('=')[1]);
+		Saver.Save();
+		var G = Start(false);
+		Run("tap LogoImage");
+		return G;
+	}
+
 	public static string Run(params string[] Commands)
 	{
 		var Output = string.Empty;

@@ -3,21 +3,10 @@ using Xunit;
 
 public class StoreTests
 {
-	// A second start on a save holding Keys ("key=value" each), at the main menu.
-	static Game Begin(params string[] Keys)
-	{
-		Play.Start();
-		foreach (var K in Keys) Saver.Set(K.Split('=')[0], K.Split('=')[1]);
-		Saver.Save();
-		var G = Play.Start(false);
-		Play.Run("tap LogoImage");
-		return G;
-	}
-
 	[Fact]
 	public void TheStoreShowsPricesAndDimsOwnedPacks()
 	{
-		var G = Begin("HatPack=True");
+		var G = Play.AtMenu("HatPack=True");
 		var O = Play.Run("tap MainShop", "show StoreDiamondsPrice1", "show StoreBonusesPrice2", "show StoreItemsPrice3");
 		Assert.Contains("StoreDiamondsPrice1 active=true text=\"$0.99\"", O);
 		Assert.Contains("StoreBonusesPrice2 active=true text=\"$9.99\"", O);
@@ -29,7 +18,7 @@ public class StoreTests
 	[Fact]
 	public void PricesFollowTheStorefrontAndEdition()
 	{
-		var M = Begin().Menu;
+		var M = Play.AtMenu().Menu;
 		Assert.Equal("$9.99", M.PurchasableItemCost("gold0"));
 		Assert.Equal("", M.PurchasableItemCost("gold0managed"));
 		Settings.Storefront = AndroidStorefronts.Google;
@@ -44,7 +33,7 @@ public class StoreTests
 	[Fact]
 	public void AnUnpaidPurchaseGrantsNothing()
 	{
-		Begin("Gems=5");
+		Play.AtMenu("Gems=5");
 		Assert.Contains("POPUP Purchase Failed", Play.Run("tap MainShop", "tap StoreDiamonds2"));
 		Assert.Equal("Gems=5\nHatPack=\n", Play.Run("tap StoreItemsHats", "saved Gems", "saved HatPack"));
 		Assert.False(Menus.MadePurchase);
@@ -53,7 +42,7 @@ public class StoreTests
 	[Fact]
 	public void APaidPurchaseGrantsWhatItsDescriptionSays()
 	{
-		Begin("Gems=5", "Currency=10", "Stamina=1");
+		Play.AtMenu("Gems=5", "Currency=10", "Stamina=1");
 		Billing.Pays = true;
 		Play.Run("tap MainShop", "tap StoreBonusesGold0", "tap StoreDiamonds3", "tap StoreItemsHats");
 		Assert.Equal("Currency=4010\nGems=35\nHatPack=True\n", Play.Run("saved Currency", "saved Gems", "saved HatPack"));
@@ -70,7 +59,7 @@ public class StoreTests
 		Assert.False(G.PrizeReady());
 		Menus.TimeSinceLastPrize += 1;
 		Assert.True(G.PrizeReady());
-		G = Begin("Currency=10", "LastPrize=2000-01-01T00:00:00");
+		G = Play.AtMenu("Currency=10", "LastPrize=2000-01-01T00:00:00");
 		G.IsMainMenu = false;
 		Assert.Contains("POPUP CLAIM: Prizes can only", Play.Run("tap MainShop", "tap StorePrize"));
 		G.IsMainMenu = true;
@@ -82,10 +71,10 @@ public class StoreTests
 	[Fact]
 	public void ARefillCostsOneGemAndFillsStamina()
 	{
-		var G = Begin("Gems=2", "Stamina=3");
+		var G = Play.AtMenu("Gems=2", "Stamina=3");
 		Assert.Equal("Gems=1\n", Play.Run("tap MainShop", "tap StoreBonusesStamina", "saved Gems"));
 		Assert.True(G.FullStamina());
-		G = Begin("Gems=0", "Stamina=3");
+		G = Play.AtMenu("Gems=0", "Stamina=3");
 		Assert.EndsWith("Gems=0\nStamina=3\n", Play.Run("tap MainShop", "tap StoreBonusesStamina", "saved Gems", "saved Stamina"));
 		// The NotEnoughStamina popup opens the store with the stamina tile flashing.
 		G.EnoughStamina(99);
@@ -98,7 +87,7 @@ public class StoreTests
 	[Fact]
 	public void AnUnlockChargesItsPriceOnceInGoldOrGems()
 	{
-		var G = Begin("Currency=1000", "Gems=10");
+		var G = Play.AtMenu("Currency=1000", "Gems=10");
 		G.ShowUnlock("UnlockDoor4", "SaveSlot2", 0);
 		Assert.Equal("Currency=800\nUnlockDoor4=True\n", Play.Run("tap UnlockYes", "saved Currency", "saved UnlockDoor4"));
 		G.ShowUnlock("UnlockSet2", "Set2", 1);

@@ -18,11 +18,11 @@ public static class Host {
 		["Main"] = "MainMenu", ["Home"] = "HomeMenu", ["Train"] = "TrainMenu", ["TrainExtension"] = "TrainExtensions",
 		["Inventory"] = "InventoryMenu", ["InventoryExtension"] = "InventoryExtensions", ["Battle"] = "BattleMenu",
 		["Crew"] = "CrewMenu", ["CreateCrew"] = "CreateCrewMenu", ["JoinCrew"] = "JoinCrewMenu", ["KickCrew"] = "KickCrewMenu",
-		["Stats"] = "StatsMenu", ["Dungeon"] = "Dungeon", ["Unlock"] = "Unlock", ["Ticker"] = "Ticker", ["Team"] = "Team",
+		["Stats"] = "StatsMenu", ["Dungeon"] = "Dungeon", ["Unlock"] = "Unlock", ["Ticker"] = "Ticker", ["Team"] = "Team", ["HomeTeam"] = "Team",
 		["Happiness"] = "HappinessMenu", ["CompleteChapter"] = "CompleteChapterMenu" };
 	// Menus that the game shows and hides by name: their controls sit in a group of that name.
 	static readonly string[] MenuGroups = { "Store", "Play", "Match", "Eggs", "Chamber", "Share", "SaveShare", "SaveGun", "SaveOrTrash",
-		"Slide", "Swap", "Boosts", "PostGame", "GameOver", "Loading", "Friend", "More", "User", "Settings", "Feature", "Prize" };
+		"Slide", "Swap", "Boosts", "PostGame", "GameOver", "Loading", "Friend", "More", "User", "Settings", "Feature", "Prize", "TickerCurrency" };
 	static string last;
 	static Dictionary<FieldInfo, object> Statics;
 
@@ -43,7 +43,8 @@ public static class Host {
 		last = null;
 		GameObject.Placed = g => {
 			var k = Groups.Where(p => g.name.StartsWith(p.Key) && g.name != p.Key && g.name != p.Value).OrderBy(p => p.Key.Length).LastOrDefault();
-			if (k.Key == null) return;
+			// A menu named as its group (TickerCurrency) stands on its own.
+			if (k.Key == null || MenuGroups.Contains(g.name)) return;
 			var m = GameObject.Find(k.Value).transform;
 			for (var p = m; p != null; p = p.parent) if (p == g.transform) return;
 			g.transform.parent = m;
@@ -57,8 +58,24 @@ public static class Host {
 			foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 				if (f.FieldType.Assembly == asm && f.FieldType.IsSubclassOf(typeof(MonoBehaviour)) && f.GetValue(c) == null)
 					f.SetValue(c, cam.GetComponent(f.FieldType));
+		// The scene holds every control that the game's code names.
+		foreach (var n in Names(asm)) GameObject.Find(n);
 		Frames(1);
 		return cam.GetComponent<Game>();
+	}
+
+	// The names in the game's string constants (each ldstr's token).
+	static IEnumerable<string> Names(Assembly asm) {
+		foreach (var t in asm.GetTypes())
+			foreach (var m in t.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly)) {
+				var il = m.GetMethodBody()?.GetILAsByteArray() ?? Array.Empty<byte>();
+				for (int i = 0; i + 4 < il.Length; i++) {
+					if (il[i] != 0x72 || il[i + 4] != 0x70) continue;
+					string s;
+					try { s = t.Module.ResolveString(BitConverter.ToInt32(il, i + 1)); } catch (ArgumentException) { continue; }
+					if (System.Text.RegularExpressions.Regex.IsMatch(s, "^[A-Z][A-Za-z]+[0-9]*$")) yield return s;
+				}
+			}
 	}
 
 	static void Frames(float s) {
@@ -82,9 +99,9 @@ public static class Host {
 				case "wait" when float.TryParse(a, NumberStyles.Float, CultureInfo.InvariantCulture, out var s): Frames(s); break;
 				case "show":
 					// A disabled element is hidden.
-					var g = GameObject.Find(a); var x = g.GetComponent<GUIText>(); var u = g.GetComponent<GUITexture>();
+					var g = Scene.Held(a); var x = g?.GetComponent<GUIText>(); var u = g?.GetComponent<GUITexture>();
 					var al = u != null ? u.color.a : x != null ? x.color.a : 1;
-					var on = g.activeInHierarchy && (x ?? (GUIElement)u)?.enabled != false;
+					var on = g != null && g.activeInHierarchy && (x ?? (GUIElement)u)?.enabled != false;
 					Console.WriteLine($"{a} active={(on ? "true" : "false")} text=\"{x?.text}\" alpha={al.ToString("0.##", CultureInfo.InvariantCulture)}");
 					break;
 				case "saved": Console.WriteLine(a + "=" + Saver.Get(a)); break;

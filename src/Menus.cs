@@ -51,8 +51,9 @@ public class Menus : MonoBehaviour
 	{
 		if (!Input.GetMouseButtonDown(0)) return;
 		GUIElement Hit = GetComponent<GUILayer>().HitTest(Input.mousePosition);
+		// A tap that hits nothing selects nothing.
+		SelectedButton = Hit == null ? string.Empty : Hit.name;
 		if (Hit == null) return;
-		SelectedButton = Hit.name;
 		// Any answer closes the popup before MenusClicked reads PopupInstance.
 		if (Begins("Popup")) Hid("Popup");
 		Game.StartCoroutine("MenusClicked", SelectedButton);

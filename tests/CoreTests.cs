@@ -4,20 +4,19 @@ using Xunit;
 public class CoreTests
 {
 	[Fact]
-	public void LogoLeadsToTheMainMenuAndPauseQuitsToIt()
+	public void LogoLeadsToTheMainMenuAndPauseQuitsAFightToIt()
 	{
-		var G = Play.AtMenu();
+		var G = Play.AtMenu("SlotName0=Bo", "TeamMembers=0", "Stamina=11");
 		Assert.True(G.IsMainMenu);
 		Assert.Contains("MainBattle active=true", Play.Run("show MainBattle"));
-		Assert.Contains("POPUP Paused: ", Play.Run("tap PauseButton"));
+		Assert.Equal(string.Empty, Play.Run("tap PauseButton"));
+		Assert.Contains("POPUP Paused: ", Play.Run("tap MainBattle", "tap PlayCampaign", "tap DungeonButton0", "wait 2", "tap PauseButton"));
 		Assert.Equal("Paused", Menus.PopupInstance);
-		Play.Run("tap PopupTwo1", "wait 1");
-		Assert.Contains("LogoImage active=false", Play.Run("show LogoImage"));
-		Assert.Contains("MainBattle active=true", Play.Run("show MainBattle"));
+		Assert.Contains("DungeonButton0 active=true", Play.Run("tap PopupTwo1", "wait 1", "show DungeonButton0"));
 	}
 
 	[Fact]
-	public void TapsNeedAnActiveControlAndNameThemByPrefixAndNumber()
+	public void TapsHitOnlyControlsOnShowAndNameThemByPrefixAndNumber()
 	{
 		var G = Play.AtMenu();
 		Play.Run("tap MainBattle");
@@ -25,7 +24,8 @@ public class CoreTests
 		Assert.Equal("MainBattle", Menus.SelectedButton);
 		G.MainMenu.SetActive(false);
 		Play.Run("tap MainShop");
-		Assert.Equal("MainBattle", Menus.SelectedButton);
+		Assert.Equal(string.Empty, Menus.SelectedButton);
+		Assert.Contains("NeverMade active=false", Play.Run("show NeverMade"));
 		Menus.SelectedButton = "DungeonButton12";
 		Assert.True(G.Menu.Begins("Dungeon"));
 		Assert.False(G.Menu.Begins("Button"));
@@ -39,8 +39,9 @@ public class CoreTests
 		G.AddGems(-1);
 		Assert.Contains("POPUP Not Enough Diamonds", Play.Run("tap MainShop", "tap StoreBonusesStamina"));
 		Assert.Equal("ChanceNotEnough", Menus.PopupInstance);
-		G.Menu.Hid("Store");
-		Play.Run("tap PopupTwo1");
+		Play.Run("tap PopupTwo2", "tap StoreBack", "tap PopupTwo1");
+		Assert.Contains("StoreBack active=false", Play.Run("show StoreBack"));
+		Play.Run("tap MainShop", "tap StoreBonusesStamina", "tap PopupTwo1");
 		Assert.Contains("StoreBack active=true", Play.Run("show StoreBack"));
 		Assert.True(G.EnoughGold(10));
 		Assert.False(G.EnoughGold(11));

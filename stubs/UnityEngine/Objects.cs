@@ -38,9 +38,22 @@ public class GameObject:Object{
 	public Renderer renderer=>GetComponent<Renderer>()??AddComponent<Renderer>();
 	public GUIText guiText=>GetComponent<GUIText>()??AddComponent<GUIText>();
 	public Camera camera=>GetComponent<Camera>();
-	// A look-up by name makes a blank control; a field of the scene gets a plain object (Scene.Make).
+	// A look-up by name makes a blank control, on show in its group (Placed) and hidden when loose;
+	// a field of the scene gets a plain object (Scene.Make).
 	public static GameObject Find(string n)=>Scene.objs.Find(o=>o.name==n)??Place(n,true);
-	internal static GameObject Place(string n,bool gui){var g=new GameObject(n);if(gui)g.AddComponent<GUITexture>();Placed?.Invoke(g);return g;}
+	internal static GameObject Place(string n,bool gui){
+		var g=new GameObject(n);if(gui)g.AddComponent<GUITexture>();Placed?.Invoke(g);
+		if(gui)g.activeSelf=g.transform.par!=null;
+		return g;
+	}
+	// A numbered control that the scene lacks (one of a row that the code counts through) shows as
+	// the control or menu does whose name begins its name (the longest; the number left out).
+	internal static GameObject Kin(string n){
+		var b=n.TrimEnd("0123456789".ToCharArray());
+		var o=b==n?null:Scene.objs.Where(x=>b.StartsWith(x.name)&&x.GetComponent<GUIElement>()!=null).OrderBy(x=>x.name.Length).LastOrDefault();
+		if(o==null)return null;
+		var g=Place(n,true);g.activeSelf=o.activeInHierarchy;return g;
+	}
 }
 public class Component:Object{
 	internal GameObject go;

@@ -35,6 +35,8 @@ public static class Scene{
 	internal static int frame;
 	static Dictionary<(Type,string,int),MethodInfo>ms=new();
 	public static IEnumerable<GameObject>Objects=>objs.ToArray();
+	// The scene's control of that name, or null: a look-up that makes nothing (but a numbered one, GameObject.Kin).
+	public static GameObject Held(string n)=>objs.Find(o=>o.name==n)??GameObject.Kin(n);
 	public static void Reset(){
 		foreach(var g in objs.ToArray())Kill(g);
 		mbs.Clear();cos.Clear();frame=0;Time.time=Time.deltaTime=0;

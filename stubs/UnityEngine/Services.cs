@@ -18,7 +18,7 @@ public static class Input{
 	public static Touch GetTouch(int i)=>default;
 	public static bool GetKeyDown(string k)=>false;
 	public static bool GetMouseButtonDown(int b)=>b==0&&down;
-	public static GameObject Tap(string name){tap=GameObject.Find(name);down=true;mousePosition=new(++n,1);return tap;}
+	public static GameObject Tap(string name){tap=Scene.Held(name);down=true;mousePosition=new(++n,1);return tap;}
 }
 public enum TouchScreenKeyboardType{Default,ASCIICapable,NumberPad}
 public class TouchScreenKeyboard{

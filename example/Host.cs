@@ -26,7 +26,8 @@ public static class Host {
 	static string last;
 	static Dictionary<FieldInfo, object> Statics;
 
-	public static Game Start(string saveFolder) {
+	// Words after the save folder are the build's settings: pro, a storefront (Google, Amazon), signedin.
+	public static Game Start(string saveFolder, params string[] words) {
 		Scene.Reset();
 		var asm = typeof(Game).Assembly;
 		// A type initializer runs once a process, so the game's statics are put back as they were first.
@@ -38,6 +39,10 @@ public static class Host {
 			}
 		}
 		foreach (var s in Statics) s.Key.SetValue(null, s.Value is ICollection c && c is not Array && c.Count == 0 ? Activator.CreateInstance(s.Value.GetType()) : s.Value);
+		foreach (var w in words)
+			if (w == "pro") Settings.IsPro = true;
+			else if (w == "signedin") GameServices.SignedIn = true;
+			else if (Enum.TryParse<AndroidStorefronts>(w, out var f)) Settings.Storefront = f;
 		Directory.CreateDirectory(saveFolder);
 		Application.persistentDataPath = saveFolder;
 		last = null;
@@ -120,13 +125,15 @@ public static class Host {
 	}
 
 	public static int Main(string[] args) {
-		if (args.Length < 1) { Console.Error.WriteLine("usage: Host SAVE_FOLDER"); return 2; }
+		if (args.Length < 1) { Console.Error.WriteLine("usage: Host SAVE_FOLDER [pro] [Google|Amazon] [signedin]"); return 2; }
 		// The clan server's stand-in, unless something already listens on its port.
 		try { ClanServer.Start(Settings.ClanServerPort); } catch (HttpListenerException) { }
 		try { Check(Settings.ClanServerPort + 1); } catch (SocketException) { }
-		Start(args[0]);
+		Start(args[0], args[1..]);
 		Console.WriteLine("ready");
 		for (string l; (l = Console.ReadLine()) != null;) if (l.Trim() != "") Console.Write(Run(l.Trim()));
+		// The engine saves PlayerPrefs when the game quits.
+		PlayerPrefs.Save();
 		return 0;
 	}
 }

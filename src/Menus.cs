@@ -164,11 +164,12 @@ public class Menus : MonoBehaviour
 
 	// Store
 	public int PrizeGold = 100;
-	// The product whose store id is the edition's bundle id, a dot and ID.
+	// The product whose store id is the edition's bundle id, a dot and ID; one with no Google id
+	// keeps its plain id on Google.
 	IAP Product(string ID)
 	{
 		var Google = AndroidStorefront() == AndroidStorefronts.Google && !Settings.IsPro;
-		return App.IAPProducts.Find(P => (Google ? P.GoogleID : P.iOSID) == App.BundleID + "." + ID);
+		return App.IAPProducts.Find(P => (Google && P.GoogleID != string.Empty ? P.GoogleID : P.iOSID) == App.BundleID + "." + ID);
 	}
 	// Tier n sells at n dollars less a cent.
 	public virtual string PurchasableItemCost(string ID)

@@ -12,6 +12,7 @@ public class OnlineTests
 		for (int i = 0; i < 2; i++) { Saver.Set("SlotName" + i, "Mon" + i); Saver.Set("SlotSet" + i, 3 * i); Saver.Set("SlotXP" + i, 300 * i); Saver.Set("SlotAttackUpgrade" + i, Upgrade); }
 		Saver.Save();
 		var G = Play.Start(false);
+		UnityEngine.Random.InitState(1);
 		Play.Run("tap LogoImage", "tap MainBattle");
 		return G;
 	}

@@ -40,7 +40,7 @@ public static class Scene{
 	public static void Reset(){
 		foreach(var g in objs.ToArray())Kill(g);
 		mbs.Clear();cos.Clear();frame=0;Time.time=Time.deltaTime=0;
-		Random.InitState(1);GameObject.Placed=null;Application.OpenedURLs.Clear();
+		Random.InitState(Environment.TickCount^Guid.NewGuid().GetHashCode());GameObject.Placed=null;Application.OpenedURLs.Clear();
 		Input.tap=null;Input.down=false;Input.mousePosition=default;TouchScreenKeyboard.open=null;PlayerPrefs.d=null;
 	}
 	public static void Step(float dt){

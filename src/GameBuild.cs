@@ -104,7 +104,14 @@ public partial class Game : MonoBehaviour
 		TargetDictionary.Clear();
 		CreateCreation(0, Saver.Get("SlotData" + HomePosition));
 		foreach (var N in new[] { "Inventory", "Slide", "SaveGun", "SaveOrTrash" }) Menu.Hid(N);
-		ShowChamber();
+		// An empty build of a paid egg leaves the chamber for the home.
+		if (!UsingSaveSlot(HomePosition))
+		{
+			StopCoroutine("HomeCounter");
+			StartCoroutine("HomeCounter");
+			StartCoroutine("ChamberExit");
+		}
+		else ShowChamber();
 		yield break;
 	}
 
@@ -126,7 +133,6 @@ public partial class Game : MonoBehaviour
 			Saver.Set("SlotXP" + Slot, kInitialXP);
 			Saver.Set("SlotDate" + Slot, DateTime.Now);
 			Saver.Set("PlacedEgg" + Slot, true);
-			if (NumberInTeam() == 0) AddToTeam(Slot);
 		}
 		var L = new List<string>();
 		foreach (var B in BlockDictionary)

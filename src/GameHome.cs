@@ -200,15 +200,10 @@ public partial class Game : MonoBehaviour
 			Menu.Hid("Chamber");
 			Chamber.SetActive(true);
 			Menu.Sho("ChamberBack");
-			// Game time spent watching the egg counts towards its hatch.
-			for (UpdateEggHatchTime(); EggText.text != "0:00"; UpdateEggHatchTime())
-			{
-				yield return null;
-				ChamberEggAdvance += Time.deltaTime;
-			}
+			for (UpdateEggHatchTime(); EggText.text != "0:00"; UpdateEggHatchTime()) yield return null;
 			ChamberEggAdvance = 0;
 			Saver.Set("EggHatched" + Slot, true);
-			if (NumberInTeam() < TeamSize && SlotToTeamID(Slot) < 0) AddToTeam(Slot);
+			if (NumberInTeam() < TeamSize && !InTeam(Slot)) AddToTeam(Slot);
 			Saver.Save();
 			StopCoroutine("MoveEgg");
 			Egg.gameObject.SetActive(false);

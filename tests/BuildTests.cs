@@ -43,7 +43,7 @@ public class BuildTests
 		Play.Run("tap InventoryBack", "tap SaveGunNameBox", "type ab", "tap SaveGunSubmit");
 		Assert.Contains("Use at least 4 characters.", Play.Run("show SaveGunError"));
 		Play.Run("tap SaveGunNameBox", "type Blob-by!", "tap SaveGunSubmit");
-		Assert.Equal("SlotName0=Blobby\nSlotData0=0,1,0,0,0,0,0,0,0,0,1,0,0,0,0,0\nTeamMembers=0\nPlacedEgg0=True\n",
+		Assert.Equal("SlotName0=Blobby\nSlotData0=0,1,0,0,0,0,0,0,0,0,1,0,0,0,0,0\nTeamMembers=\nPlacedEgg0=True\n",
 			Play.Run("saved SlotName0", "saved SlotData0", "saved TeamMembers", "saved PlacedEgg0"));
 	}
 

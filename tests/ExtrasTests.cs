@@ -6,12 +6,12 @@ public class ExtrasTests
 	public void FriendCodeIsMadeOnceAndKept()
 	{
 		Play.AtMenu();
-		Assert.Matches("text=\"[0-9A-F]{6}\"", Play.Run("tap MainFriend", "show FriendMyBoxCode"));
-		// The engine's random is seeded alike each start, so a kept code is told apart by hand.
-		Saver.Set("code", "C0DE42");
-		Saver.Save();
+		var Code = Play.Run("tap MainFriend", "show FriendMyBoxCode");
+		Assert.Matches("text=\"[0-9A-F]{6}\"", Code);
 		Play.Start(false);
-		Assert.Contains("text=\"C0DE42\"", Play.Run("tap LogoImage", "tap MainFriend", "show FriendMyBoxCode"));
+		Assert.EndsWith(Code, Play.Run("tap LogoImage", "tap MainFriend", "show FriendMyBoxCode"));
+		Play.AtMenu();
+		Assert.NotEqual(Code, Play.Run("tap MainFriend", "show FriendMyBoxCode"));
 	}
 
 	static bool Flashes() { return Play.Run("show MainMoreBadge") != Play.Run("wait 0.5", "show MainMoreBadge"); }
@@ -76,5 +76,11 @@ public class ExtrasTests
 		Menus.MadePurchase = false;
 		g.Menu.MenuReturnAd();
 		Assert.Equal(new[] { "FirstAd", "MenuReturnAd" }, Ads.Requests);
+		// The pro edition turns ads off at its first launch.
+		Host.Start(Play.Folder + "pro", "pro");
+		Assert.Equal("AdsEnabled=False\nDeterminedAdSetting=True\n", Play.Run("saved AdsEnabled", "saved DeterminedAdSetting"));
+		Host.Start(Play.Folder + "pro", "pro");
+		Assert.Contains("LogoImagePro active=true", Play.Run("show LogoImagePro"));
+		Assert.DoesNotContain("AD ", Play.Run("tap LogoImagePro"));
 	}
 }

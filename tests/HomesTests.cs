@@ -32,21 +32,27 @@ public class HomesTests
 	[Fact]
 	public void AnEmptyHomeSellsAnEggThatHatchesOnTimeAndJoinsTheTeam()
 	{
-		Seed(100);
+		var G = Seed(100);
 		Assert.Contains("active=true", Play.Run("tap HomeArrowRight", "tap HomeDoor", "wait 2", "show EggsSet0"));
 		// A locked set offers its unlock, so nothing is placed.
 		Assert.Equal("Currency=100\n", Play.Run("tap EggsSet0", "tap EggsSet3", "tap EggsPlace", "saved Currency"));
 		Assert.Equal("Currency=90\nSlotSet1=0\n", Play.Run("tap EggsSet0", "tap EggsPlace", "tap EggsPlace", "saved Currency", "saved SlotSet1"));
+		// An empty build leaves for the home, where a stray tap moves nowhere.
+		Assert.Contains("HomeArrowLeft active=true", Play.Run("tap InventoryX", "tap Block0,0,0", "tap InventoryBack", "wait 2", "tap EggsPlace", "show HomeArrowLeft"));
+		Assert.Equal(1, G.HomePosition);
 		Saver.Set("SlotName1", "Eggy");
-		Saver.Set("SlotDate1", DateTime.Now);
+		Saver.Set("SlotDate1", DateTime.Now.AddSeconds(-45));
+		Saver.Set("TeamMembers", "");
 		Saver.Save();
-		Play.Start(false);
-		Play.Run("tap LogoImage", "tap MainMonsters", "tap HomeArrowRight", "tap HomeDoor");
-		var A = Play.Run("show EggText");
-		Assert.NotEqual(A, Play.Run("wait 5", "show EggText"));
-		Assert.Equal("EggHatched1=\n", Play.Run("saved EggHatched1"));
-		Assert.Equal("EggHatched1=True\nTeamMembers=1,0\n", Play.Run("wait 60", "saved EggHatched1", "saved TeamMembers"));
-		Assert.Equal("TeamMembers=0\nTeamMembers=1,0\n", Play.Run("tap ChamberBack", "wait 2", "tap HomeTeamBox", "saved TeamMembers", "tap HomeTeamBox", "saved TeamMembers"));
+		G = Play.Start(false);
+		Assert.EndsWith("\nTeamMembers=\n", Play.Run("tap LogoImage", "tap MainMonsters", "tap HomeArrowRight", "tap HomeTeamBox", "saved TeamMembers"));
+		// The saved date alone counts down, whichever home was seen since.
+		Assert.Matches("text=\"0:1[3-5]\"", Play.Run("tap HomeDoor", "wait 5", "show EggText"));
+		Assert.Matches("text=\"0:1[3-5]\"", Play.Run("tap ChamberBack", "wait 2", "tap HomeArrowLeft", "tap HomeArrowRight", "tap HomeDoor", "wait 2", "show EggText"));
+		Saver.Set("SlotDate1", DateTime.Now.AddSeconds(-60));
+		Assert.Equal("EggHatched1=True\nTeamMembers=1\n", Play.Run("wait 1", "saved EggHatched1", "saved TeamMembers"));
+		Assert.Contains("TickerCurrencyCoins active=true", Play.Run("tap ChamberBack", "wait 2", "show TickerCurrencyCoins"));
+		Assert.Equal("TeamMembers=1\nTeamMembers=0,1\n", Play.Run("tap HomeTeamBox", "saved TeamMembers", "tap HomeArrowLeft", "tap HomeTeamBox", "saved TeamMembers"));
 	}
 
 	[Fact]

@@ -24,6 +24,7 @@ public class StoreTests
 		Settings.Storefront = AndroidStorefronts.Google;
 		Assert.Equal("$9.99", M.PurchasableItemCost("gold0managed"));
 		Assert.Equal("", M.PurchasableItemCost("gold0"));
+		Assert.Equal("$1.99", M.PurchasableItemCost("hats"));
 		Settings.IsPro = true;
 		App.Initialize();
 		Assert.Equal("$9.99", M.PurchasableItemCost("gold0"));

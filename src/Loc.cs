@@ -69,10 +69,10 @@ public static class Loc
 		{ "gold", "gold" },
 		{ "gems", "diamonds" },
 		{ "Stage", "Stage" },
-		{ "TutorialEggs", "Pick your first egg: tap TutorialEggs0, TutorialEggs1 or TutorialEggs2." },
-		{ "TutorialBuild", "Build your monster: tap a Target spot to add blocks, then InventoryBack, SaveGunNameBox, type a name and tap SaveGunSubmit." },
-		{ "TutorialFight", "Tap BattleElementalAttack0 to attack. After each win tap PostGameExit." },
-		{ "TutorialDone", "Your first dungeon is fought. Tap LogoImage for the main menu." },
+		{ "TutorialEggs", "Pick your first egg." },
+		{ "TutorialBuild", "Build your monster block by block, then give it a name." },
+		{ "TutorialFight", "Attack! After each win, carry on to the next foe." },
+		{ "TutorialDone", "You cleared your first dungeon. Your adventure begins!" },
 	};
 
 	public static string L(string Key)

@@ -58,7 +58,7 @@ public partial class Game : MonoBehaviour
 		Menu.Hid("BattleHelp");
 		BattleHelpIcon.gameObject.SetActive(true);
 		BattleBoosts.gameObject.SetActive(Boosts);
-		Menu.Get("PauseButton").SetActive(true);
+		Menu.Get("PauseButton").SetActive(!Menus.IsTutorial);
 		BattleCamera();
 		HealthBars();
 		AllowAttack = true;

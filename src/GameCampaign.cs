@@ -77,7 +77,8 @@ public partial class Game : MonoBehaviour
 		StartCoroutine(DeployMonster(false, 0));
 	}
 
-	public virtual int MonstersInDungeon(int Chapter, int DungeonNumber) { return 3 + DungeonNumber / 3; }
+	// A clan stage counts its own foes; the first dungeon (the tutorial's) holds its boss alone.
+	public virtual int MonstersInDungeon(int Chapter, int DungeonNumber) { return IsCrew ? MonstersInCrewDungeon : TotalPreviousDungeons(Chapter, DungeonNumber) == 0 ? 1 : 3 + DungeonNumber / 3; }
 	public virtual int TotalPreviousDungeons(int Chapter, int DungeonNumber) { return (Chapter - 1) * 5 + DungeonNumber; }
 
 	// Earlier foes of this set, minions or bosses, in every dungeon up to this enemy.
@@ -94,7 +95,8 @@ public partial class Game : MonoBehaviour
 	}
 
 	public virtual int MonstersOppChooseSet(int Chapter, int DungeonNumber, int Enemy) { return (Chapter + DungeonNumber + Enemy) % 6; }
-	public virtual int MonstersOppChooseLevel() { return 1 + CurrentDungeon + CurrentEnemy / 2; }
+	// A lone foe (the first dungeon's boss) starts a level lower: with the boss's extra level it is level 1.
+	public virtual int MonstersOppChooseLevel() { return (MonstersInDungeon(CurrentChapter, CurrentDungeon) == 1 ? 0 : 1) + CurrentDungeon + CurrentEnemy / 2; }
 	// Each chapter adds 5 levels, scaled by TuneChapterDifficulty.
 	public virtual int MonstersOppAdjustLevel(int Set, int Level) { return Level + (int)Mathf.Round((CurrentChapter - 1) * 5 * Menus.Tunes["TuneChapterDifficulty"]); }
 
@@ -143,8 +145,8 @@ public partial class Game : MonoBehaviour
 		ShowTicker(0);
 		Menu.Sho("GameOver");
 		Menu.Get("GameOverTitle").guiText.text = Loc.L(WonLastGame ? "Victory" : "Defeat");
-		// A won dungeon has nothing left to continue.
-		Menu.Get("GameOverContinue").SetActive(!WonLastGame || Menus.GameMode != -1);
+		// A won dungeon has nothing left to continue or try again.
+		foreach (var N in new[] { "GameOverContinue", "GameOverTryAgain" }) Menu.Get(N).SetActive(!WonLastGame || Menus.GameMode != -1);
 	}
 
 	// Blinks the creatures' eyes (their blocks of the Eye type) every few seconds.

@@ -47,7 +47,7 @@ public partial class Game : MonoBehaviour
 		foreach (var N in new[] { "CrewPlay", "CrewInvite", "CrewLeave", "CrewKick", "CrewArrowLeft", "CrewArrowRight", "CrewTitle", "CrewList", "CrewStage" }) Menu.Get(N).SetActive(In);
 		CrewTitle.text = Saver.Get("CrewName");
 		CrewList.text = Saver.Get("CrewMembers").Replace(":", ": ");
-		CrewStage.text = Loc.L("Stage") + " " + Stage;
+		CrewStage.text = DungeonNames[CurrentDungeon].text = Loc.L("Stage") + " " + Stage;
 		CrewArrowLeft.color = new Color(0.5f, 0.5f, 0.5f, Stage > 1 ? 0.5f : 0.2f);
 		CrewArrowRight.color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 	}

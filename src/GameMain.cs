@@ -278,6 +278,7 @@ public partial class Game : MonoBehaviour {
 					// screens and over the rate or ad prompt.
 					if (MonsterToLevelUp != -1) {
 						StartCoroutine(MoveToHome(TeamIDToSlot(MonsterToLevelUp)));
+						MonsterToLevelUp = -1;
 					} else {
 						if (Menus.LastMode == -1) {
 							this.MainMenu.SetActive(false);

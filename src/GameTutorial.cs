@@ -21,7 +21,7 @@ public partial class Game : MonoBehaviour
 		while (!Saver.GetBoolean("EggHatched0")) yield return null;
 		yield return new WaitForSeconds(2);
 		MidTutorial = 3;
-		CurrentChapter = 1;
+		ShowDungeon(1);
 		CurrentDungeon = 0;
 		StartCoroutine(Descend());
 	}
@@ -31,6 +31,7 @@ public partial class Game : MonoBehaviour
 	{
 		MidTutorial = 0;
 		Menus.GameEnded = false;
+		BattleBoosts.gameObject.SetActive(false);
 		Menu.Popup(Loc.L("Fight"), Loc.L("TutorialFight"));
 		while (!Menus.GameEnded) yield return null;
 		Menus.IsTutorial = false;

@@ -97,6 +97,26 @@ public class CampaignTests
 		Assert.Equal(B.Level + 2, Boss.Level);
 		Saver.Set("CampaignMonsterData,2,0,1", "1,2,0,0,0,0,0,0");
 		Assert.Equal("1,2,0,0,0,0,0,0", Foe(2, 1).Data);
+		G.StartCoroutine(G.ShowCrew(2));
+		G.CurrentEnemy = 3;
+		G.GenerateMonstersOpp();
+		Assert.Equal("Stage 2", G.MonstersOpp[0].Name);
+	}
+
+	// The first dungeon is one foe; a won dungeon can't be tried again, a lost one can.
+	[Fact]
+	public void TheLevelUpPromptIsAnsweredOnce()
+	{
+		var G = Begin();
+		var A = "tap BattleElementalAttack0";
+		Play.Run("tap MainBattle", "tap PlayCampaign", "tap DungeonButton0", "wait 1", A, A, A, A, A, A, A, "tap PostGameExit");
+		Assert.Contains("active=false", Play.Run("show GameOverTryAgain"));
+		Assert.Contains("POPUP Level Up: Your monster Bob", Play.Run("tap GameOverReturn", "tap PopupTwo1", "wait 2"));
+		Play.Run("tap HomeBack", "wait 2", "tap MainBattle", "tap PlayCampaign", "tap DungeonButton0", "wait 1");
+		G.MonstersYou[0].Health = 1;
+		Assert.Contains("active=true", Play.Run(A, "show GameOverTryAgain"));
+		Assert.DoesNotContain("POPUP", Play.Run("tap GameOverReturn", "wait 2"));
+		Assert.Contains("active=true", Play.Run("show DungeonButton0"));
 	}
 
 	[Fact]

@@ -52,12 +52,15 @@ public partial class Game : MonoBehaviour
 		}
 	}
 
-	// The opponent's answer (a real one's arrives through the game services).
+	// The opponent's answer (a real one's arrives through the game services); with no monster left the rematch costs a gem.
 	public virtual void OpponentRematchRequested(string Yes)
 	{
 		if (Yes != "true") GameOverRematchState = -1;
 		else if (!YouRequestedRematch) GameOverRematchState = 1;
-		else if (Menus.IsSim) StartCoroutine(Menu.LoadGame(2));
-		else StartCoroutine(Menu.GameCenterMatchmakerFoundMatch(string.Empty));
+		else
+		{
+			if (!MoreMonstersAvailable(MonstersYou)) AddGems(-1);
+			StartCoroutine(Menus.IsSim ? Menu.LoadGame(2) : Menu.GameCenterMatchmakerFoundMatch(string.Empty));
+		}
 	}
 }

@@ -231,17 +231,23 @@ public class Menus : MonoBehaviour
 	// Online
 	public static bool RealtimeMultiplayer() { return GameServices.SignedIn; }
 	public static void GameCenterSend(string Target, string Method, string Value, bool Reliable) { GameServices.Send(Target + " " + Method + " " + Value); }
-	// The loading screen: its text, the found-games counter and its exit (LoadingExit, under the Loading group).
+	// The loading screen: its text, the found-games counter and its exit (EXIT, under the Loading group).
 	public virtual void LoadingExit(string Text)
 	{
-		Get("LoadingExit");
+		Get("EXIT");
 		Get("LoadingMatchText");
 		Get("LoadingText").guiText.text = Text;
 		Sho("Loading");
 	}
 	public virtual void LoadingMatchTextSet(string Text) { Get("LoadingMatchText").guiText.text = Text; }
-	public virtual void GameCenterInviteFriend(int Players) { if (!RealtimeMultiplayer()) Popup(Loc.L("NotSignedIn"), Loc.L("NotSignedInExplanation")); }
-	// A real match against the opponent's team; a rematch (no prefix) keeps the last one.
+	// Invites friends with the player's team; the services answer with GameCenterMatchmakerFoundMatch.
+	public virtual void GameCenterInviteFriend(int Players)
+	{
+		if (!RealtimeMultiplayer()) { Popup(Loc.L("NotSignedIn"), Loc.L("NotSignedInExplanation")); return; }
+		Game.MatchPrefixGenerate();
+		GameServices.Invite(Players, MatchPrefix);
+	}
+	// A real match against the opponent's team (the game services call it); a rematch (no prefix) keeps the last one.
 	public virtual IEnumerator GameCenterMatchmakerFoundMatch(string OpponentPrefix)
 	{
 		if (OpponentPrefix != string.Empty) Game.MatchPrefixOpponent(new UnityScript.Lang.Array(Regex.Split(OpponentPrefix, ",,,")));

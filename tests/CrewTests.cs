@@ -1,3 +1,4 @@
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using Xunit;
@@ -5,7 +6,8 @@ using Xunit;
 // Clans, against the clan server's stand-in on a free local port.
 public class CrewTests
 {
-	static readonly int Port = StartServer();
+	static readonly string File = Path.Combine(Path.GetTempPath(), "mc-tests", System.Guid.NewGuid() + ".json");
+	static int Port = StartServer();
 	static string Shown;
 	static int StartServer()
 	{
@@ -13,7 +15,8 @@ public class CrewTests
 		L.Start();
 		var P = ((IPEndPoint)L.LocalEndpoint).Port;
 		L.Stop();
-		ClanServer.Start(P);
+		Directory.CreateDirectory(Path.GetDirectoryName(File));
+		ClanServer.Start(P, File);
 		return P;
 	}
 
@@ -55,6 +58,8 @@ public class CrewTests
 		var Code = Saver.Get("CrewInviteCode");
 		Assert.True(Saver.Get("CrewName") == "Night Owls" && Saver.GetInt("CrewID") > 0 && Code.Length == 6);
 		Assert.Contains("POPUP Not Enough Members: You must have at least 2", Play.Run("tap CrewPlay"));
+		// A later run's server reads the clans from the file.
+		Port = StartServer();
 
 		Open("Bob");
 		Assert.Contains("Use at least 4 characters.", Join("abc"));

@@ -37,6 +37,8 @@ public class OnlineTests
 	public void NoAnswerOrLowRank()
 	{
 		Open(4);
+		Play.Run("tap PlayOnline", "tap EXIT", "wait 12");
+		Assert.Equal(0, Menus.GameMode);
 		Host.Checker.Stop();
 		try { Assert.Contains("POPUP Matchmaking Failed", Play.Run("tap PlayOnline", "wait 6")); }
 		finally { Host.Check(Play.CheckPort); }
@@ -60,6 +62,17 @@ public class OnlineTests
 	}
 
 	[Fact]
+	public void SignedInInvitesWithTheTeam()
+	{
+		var G = Open(4);
+		GameServices.SignedIn = true;
+		var Shown = Play.Run("tap PlayOnline", "show MatchInvite", "tap MatchInvite");
+		G.MatchPrefixGenerate();
+		Assert.Contains("MatchInvite active=true", Shown);
+		Assert.Contains("INVITE 2 " + Menus.MatchPrefix + "\n", Shown);
+	}
+
+	[Fact]
 	public void RematchStates()
 	{
 		var G = Open(4);
@@ -70,6 +83,16 @@ public class OnlineTests
 		Assert.Equal(1, G.GameOverRematchState);
 		Play.Run("tap GameOverContinue");
 		Assert.True(G.IsRematch && G.GameOverRematchState == 0 && !G.YouRequestedRematch);
+		// Lost, asking first: the rematch costs the one gem, then there is none.
+		Saver.Set("Gems", 1);
+		var Shown = string.Empty;
+		for (int i = 0; i < 2; i++)
+		{
+			foreach (var M in G.MonstersYou) M.Health = 0;
+			G.StartCoroutine(G.GameOver());
+			Shown += Play.Run("tap GameOverContinue", "wait 4", "saved Gems");
+		}
+		Assert.Contains("Gems=0\nPOPUP Not Enough Diamonds", Shown);
 		// Lost and it left: giving up asks nothing.
 		foreach (var M in G.MonstersYou) M.Health = 0;
 		G.StartCoroutine(G.GameOver());

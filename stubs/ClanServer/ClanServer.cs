@@ -1,4 +1,5 @@
-// Stand-in for the game's clan server: an HTTP server on 127.0.0.1 keeping clans in memory.
+// Stand-in for the game's clan server: an HTTP server on 127.0.0.1 keeping its clans and the
+// members' progress in a JSON file, read at start and written after each request.
 // The game posts forms to /create (name), /join (code), /members, /progress (stage), /kick (member)
 // and /leave, each with the player and the clan id. The answer is the clan as plain lines: its id,
 // name and invite code, then "member:stage" per member (the highest stage the member has won).
@@ -9,18 +10,24 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Text.Json;
 using System.Threading.Tasks;
 using System.Web;
 
 public static class ClanServer
 {
 	class Clan { public int Id; public string Name, Code; public List<string> Members = new(); }
-	static readonly List<Clan> Clans = new();
-	static readonly Dictionary<string, int> Progress = new();
+	record Saved(List<Clan> Clans, Dictionary<string, int> Progress);
+	static List<Clan> Clans;
+	static Dictionary<string, int> Progress;
+	static string ClansFile;
+	static readonly JsonSerializerOptions Json = new() { IncludeFields = true };
 	static readonly Random R = new();
 
-	public static void Start(int Port)
+	public static void Start(int Port, string ClansFile)
 	{
+		ClanServer.ClansFile = ClansFile;
+		(Clans, Progress) = File.Exists(ClansFile) ? JsonSerializer.Deserialize<Saved>(File.ReadAllText(ClansFile), Json) : new Saved(new(), new());
 		var L = new HttpListener();
 		L.Prefixes.Add("http://127.0.0.1:" + Port + "/");
 		L.Start();
@@ -53,6 +60,7 @@ public static class ClanServer
 				case "/kick": Clan?.Members.Remove(F["member"]); break;
 				case "/leave": Clan?.Members.Remove(P); Clan = null; break;
 			}
+			File.WriteAllText(ClansFile, JsonSerializer.Serialize(new Saved(Clans, Progress), Json));
 			if (Clan != null) Text = Clan.Id + "\n" + Clan.Name + "\n" + Clan.Code + string.Concat(Clan.Members.Select(m => "\n" + m + ":" + Progress.GetValueOrDefault(m)));
 		}
 		C.Response.OutputStream.Write(Encoding.UTF8.GetBytes(Text));

@@ -20,7 +20,7 @@ public static class Host {
 		["Crew"] = "CrewMenu", ["CreateCrew"] = "CreateCrewMenu", ["JoinCrew"] = "JoinCrewMenu", ["KickCrew"] = "KickCrewMenu",
 		["Stats"] = "StatsMenu", ["Dungeon"] = "Dungeon", ["Unlock"] = "Unlock", ["Ticker"] = "Ticker", ["Team"] = "Team", ["HomeTeam"] = "Team",
 		["Happiness"] = "HappinessMenu", ["CompleteChapter"] = "CompleteChapterMenu",
-		["EXI"] = "Loading" }; // the loading screen's EXIT (a key equal to a name places nothing)
+		["EXI"] = "Loading" }; // the loading screen's EXIT (a key places only names longer than itself)
 	// Menus that the game shows and hides by name: their controls sit in a group of that name.
 	static readonly string[] MenuGroups = { "Store", "Play", "Match", "Eggs", "Chamber", "Share", "SaveShare", "SaveGun", "SaveOrTrash",
 		"Slide", "Swap", "Boosts", "PostGame", "GameOver", "Loading", "Friend", "More", "User", "Settings", "Feature", "Prize", "TickerCurrency" };
@@ -128,7 +128,7 @@ public static class Host {
 	public static int Main(string[] args) {
 		if (args.Length < 1) { Console.Error.WriteLine("usage: Host SAVE_FOLDER [pro] [Google|Amazon] [signedin]"); return 2; }
 		// The clan server's stand-in, unless something already listens on its port; every run here shares its file.
-		try { ClanServer.Start(Settings.ClanServerPort, Path.Combine(Path.GetTempPath(), "mc-clans.json")); } catch (HttpListenerException) { }
+		try { ClanServer.Start(Settings.ClanServerPort, Path.Combine(Path.GetTempPath(), "clan-server.json")); } catch (HttpListenerException) { }
 		try { Check(Settings.ClanServerPort + 1); } catch (SocketException) { }
 		Start(args[0], args[1..]);
 		Console.WriteLine("ready");

@@ -37,15 +37,16 @@ public class HomesTests
 		// A locked set offers its unlock, so nothing is placed.
 		Assert.Equal("Currency=100\n", Play.Run("tap EggsSet0", "tap EggsSet3", "tap EggsPlace", "saved Currency"));
 		Assert.Equal("Currency=90\nSlotSet1=0\n", Play.Run("tap EggsSet0", "tap EggsPlace", "tap EggsPlace", "saved Currency", "saved SlotSet1"));
-		// An empty build leaves for the home, where a stray tap moves nowhere.
-		Assert.Contains("HomeArrowLeft active=true", Play.Run("tap InventoryX", "tap Block0,0,0", "tap InventoryBack", "wait 2", "tap EggsPlace", "show HomeArrowLeft"));
-		Assert.Equal(1, G.HomePosition);
+		// An empty build leaves for the home.
+		Assert.Contains("HomeArrowLeft active=true", Play.Run("tap InventoryX", "tap Block0,0,0", "tap InventoryBack", "wait 2", "show HomeArrowLeft"));
 		Saver.Set("SlotName1", "Eggy");
 		Saver.Set("SlotDate1", DateTime.Now.AddSeconds(-45));
 		Saver.Set("TeamMembers", "");
 		Saver.Save();
 		G = Play.Start(false);
+		// An unhatched egg's hidden team box is a stray tap: it joins nothing and moves no home.
 		Assert.EndsWith("\nTeamMembers=\n", Play.Run("tap LogoImage", "tap MainMonsters", "tap HomeArrowRight", "tap HomeTeamBox", "saved TeamMembers"));
+		Assert.Equal(1, G.HomePosition);
 		// The saved date alone counts down, whichever home was seen since.
 		Assert.Matches("text=\"0:1[3-5]\"", Play.Run("tap HomeDoor", "wait 5", "show EggText"));
 		Assert.Matches("text=\"0:1[3-5]\"", Play.Run("tap ChamberBack", "wait 2", "tap HomeArrowLeft", "tap HomeArrowRight", "tap HomeDoor", "wait 2", "show EggText"));

@@ -6,7 +6,7 @@ using Xunit;
 // Clans, against the clan server's stand-in on a free local port.
 public class CrewTests
 {
-	static readonly string File = Path.Combine(Path.GetTempPath(), "mc-tests", System.Guid.NewGuid() + ".json");
+	static readonly string File = Path.Combine(Path.GetTempPath(), "game-tests", System.Guid.NewGuid() + ".json");
 	static int Port = StartServer();
 	static string Shown;
 	static int StartServer()

@@ -24,7 +24,7 @@ public static class Play
 
 	public static Game Start(bool Fresh = true)
 	{
-		if (Fresh || Folder == null) Folder = Path.Combine(Path.GetTempPath(), "mc-tests", Guid.NewGuid().ToString("N"));
+		if (Fresh || Folder == null) Folder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		return Host.Start(Folder);
 	}
 

@@ -79,7 +79,7 @@ public static class Host {
 					if (il[i] != 0x72 || il[i + 4] != 0x70) continue;
 					string s;
 					try { s = t.Module.ResolveString(BitConverter.ToInt32(il, i + 1)); } catch (ArgumentException) { continue; }
-					if (System.Text.RegularExpressions.Regex.IsMatch(s, "^[A-Z][A-Za-z]+[0-9]*$")) yield return s;
+					if (System.Text.RegularExpressions.Regex.IsMatch(s, "^[A-Z][A-Za-z0-9]+$")) yield return s;
 				}
 			}
 	}

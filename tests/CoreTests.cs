@@ -12,6 +12,9 @@ public class CoreTests
 		Assert.Equal(string.Empty, Play.Run("tap PauseButton"));
 		Assert.Contains("POPUP Paused: ", Play.Run("tap MainBattle", "tap PlayCampaign", "tap DungeonButton0", "wait 2", "tap PauseButton"));
 		Assert.Equal("Paused", Menus.PopupInstance);
+		var labels = Play.Run("show PopupTwo1Text", "show PopupTwo2Text");
+		Assert.Contains("PopupTwo1Text active=true text=\"Quit\"", labels);
+		Assert.Contains("PopupTwo2Text active=true text=\"Resume\"", labels);
 		Assert.Contains("DungeonButton0 active=true", Play.Run("tap PopupTwo1", "wait 1", "show DungeonButton0"));
 	}
 

@@ -401,6 +401,7 @@ public virtual int NumberInTeam() {
 
 public virtual int SlotToTeamID(int Slot) {
     var TBU=Saver.Get("TeamMembers").Split(',');
+    if(Saver.Get("TeamMembers")==string.Empty) TBU=new string[0];
     for(var i=0;i<TBU.Length;i++) {
         if(int.Parse(TBU[i])==Slot) {
             return i;
@@ -535,7 +536,7 @@ public virtual void ShowTrain() {
     for(var i=0;i<TrainTypes.Length;i++) if(TrainItems[i]!=null) {
         TrainItems[i].gameObject.SetActive(true);
         TrainItems[i].texture=TrainTypes[i].Pieces[0].InventoryGUI;
-    } else TrainItems[i].gameObject.SetActive(false);
+    } else TrainItems[i]?.gameObject.SetActive(false);
     // The flashing only starts when the monster is sick.
     if(GetSickness(HomePosition)) {
         StopCoroutine("FlashSyringe");

@@ -115,6 +115,9 @@ public class CampaignTests
 		Play.Run("tap HomeBack", "wait 2", "tap MainBattle", "tap PlayCampaign", "tap DungeonButton0", "wait 1");
 		G.MonstersYou[0].Health = 1;
 		Assert.Contains("active=true", Play.Run(A, "show GameOverTryAgain"));
+		Assert.Contains("GameOver active=false", Play.Run("tap GameOverTryAgain", "wait 1", "show GameOver"));
+		G.MonstersYou[0].Health = 1;
+		Assert.Contains("GameOverTitle active=true text=\"Defeat\"", Play.Run(A, "show GameOverTitle"));
 		Assert.DoesNotContain("POPUP", Play.Run("tap GameOverReturn", "wait 2"));
 		Assert.Contains("active=true", Play.Run("show DungeonButton0"));
 	}

@@ -75,5 +75,7 @@ public class HomesTests
 		Saver.Set("level", 8);
 		Saver.Set("UnlockDoor4", true);
 		Assert.Equal((false, false, true), (G.DoorLocked(3), G.DoorLocked(4), G.DoorLocked(5)));
+		Saver.Set("TeamMembers", "");
+		Assert.Equal(-1, G.SlotToTeamID(0));
 	}
 }

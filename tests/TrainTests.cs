@@ -54,6 +54,8 @@ public class TrainTests
 		Assert.DoesNotContain(G.TrainingObjects, o => o.name.StartsWith("Ball"));
 		Assert.Contains("active=true", Play.Run("show ChamberTrain"));
 		Assert.Contains("active=false", Play.Run("show TrainMenu"));
+		G.TrainItems[5] = null;
+		Assert.Contains("active=true", Play.Run("tap ChamberTrain", "show HappinessMenu"));
 	}
 
 	[Fact]

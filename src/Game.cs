@@ -20,87 +20,73 @@ public virtual void ShowStore() {
     // Owned one-time packs are dimmed to alpha 0.2 and their price is hidden; unowned ones use
     // alpha 0.5. Any non-empty saved value counts as owned.
     if(!string.IsNullOrEmpty(Saver.Get("Doubler"))) {
-        var a=0.2f;
         var c=StoreBonusesDoubler.color;
-        c.a=a;
+        c.a=0.2f;
         StoreBonusesDoubler.color=c;
         StoreBonusesPrice3.enabled=false;
     } else {
-        var a=0.5f;
         var c=StoreBonusesDoubler.color;
-        c.a=a;
+        c.a=0.5f;
         StoreBonusesDoubler.color=c;
         StoreBonusesPrice3.enabled=true;
     }
     if(!string.IsNullOrEmpty(Saver.Get("HatPack"))) {
-        var a=0.2f;
         var c=StoreItemsHats.color;
-        c.a=a;
+        c.a=0.2f;
         StoreItemsHats.color=c;
         StoreItemsPrice2.enabled=false;
     } else {
-        var a=0.5f;
         var c=StoreItemsHats.color;
-        c.a=a;
+        c.a=0.5f;
         StoreItemsHats.color=c;
         StoreItemsPrice2.enabled=true;
     }
     if(!string.IsNullOrEmpty(Saver.Get("TattooPack"))) {
-        var a=0.2f;
         var c=StoreItemsTattoos.color;
-        c.a=a;
+        c.a=0.2f;
         StoreItemsTattoos.color=c;
         StoreItemsPrice1.enabled=false;
     } else {
-        var a=0.5f;
         var c=StoreItemsTattoos.color;
-        c.a=a;
+        c.a=0.5f;
         StoreItemsTattoos.color=c;
         StoreItemsPrice1.enabled=true;
     }
     if(!string.IsNullOrEmpty(Saver.Get("KingPack"))) {
-        var a=0.2f;
         var c=StoreItemsCrown.color;
-        c.a=a;
+        c.a=0.2f;
         StoreItemsCrown.color=c;
         StoreItemsPrice3.enabled=false;
     } else {
-        var a=0.5f;
         var c=StoreItemsCrown.color;
-        c.a=a;
+        c.a=0.5f;
         StoreItemsCrown.color=c;
         StoreItemsPrice3.enabled=true;
     }
     // The prize tile is only at full strength in arcade mode.
     if(Menus.GameMode!=Game.PLAY.ARCADE) {
-        var a=0.2f;
         var c=StorePrize.color;
-        c.a=a;
+        c.a=0.2f;
         StorePrize.color=c;
     } else {
-        var a=0.5f;
         var c=StorePrize.color;
-        c.a=a;
+        c.a=0.5f;
         StorePrize.color=c;
     }
     if(FullStamina()) {
-        var a=0.2f;
         var c=StoreBonusesStamina.color;
-        c.a=a;
+        c.a=0.2f;
         StoreBonusesStamina.color=c;
-        var b=0.2f;
         // The text alpha is set on its material, so every text sharing that material changes too.
         var d=StoreBonusesStaminaText.material.color;
-        d.a=b;
+        d.a=0.2f;
         StoreBonusesStaminaText.material.color=d;
     } else {
-        var a=0.5f;
         var c=StoreBonusesStamina.color;
-        c.a=a;
+        c.a=0.5f;
         StoreBonusesStamina.color=c;
-        var b=1f;
         var d=StoreBonusesStaminaText.material.color;
-        d.a=b;
+        d.a=1f;
         StoreBonusesStaminaText.material.color=d;
     }
     // On the Google storefront the product IDs carry a "managed" suffix; the other IDs are the
@@ -135,33 +121,29 @@ public virtual IEnumerator PrizeCounter() {
         yield return new WaitForSeconds(1);
         // Recomputed every tick from the saved "LastPrize" date, so the countdown survives
         // restarts. It uses local clock time, so changing the device clock moves it.
-        Menus.TimeSinceLastPrize=((float)DateTime.Now.Subtract(Saver.GetDate("LastPrize")).TotalSeconds);
+        Menus.TimeSinceLastPrize=(float)DateTime.Now.Subtract(Saver.GetDate("LastPrize")).TotalSeconds;
         if(PrizeReady()) {
-            var a=0.5f;
             var c=StorePrize.color;
-            c.a=a;
+            c.a=0.5f;
             StorePrize.color=c;
-            var b=1f;
             var d=StoreBonusesPrizeText.material.color;
-            d.a=b;
+            d.a=1f;
             StoreBonusesPrizeText.material.color=d;
             StoreBonusesPrizeText.text=Loc.L("CLAIM");
         } else {
             // Integer seconds left. For example, 3725 gives 3725/60/60 = 1 hour, (3725/60)%60 = 2
             // minutes and 3725%60 = 5 seconds, shown as "1:02:05".
-            var TimeUntilNextPrize=((int)(Menu.TimeBetweenPrizes-Menus.TimeSinceLastPrize));
+            var TimeUntilNextPrize=(int)(Menu.TimeBetweenPrizes-Menus.TimeSinceLastPrize);
             // The division is integer division before Floor, so the hours are already truncated
             // and never wrap, e.g. 90000 s shows "25:00:00".
-            var @Hours=((int)(Mathf.Floor(TimeUntilNextPrize/60/60)));
-            var @Minutes=((int)(Mathf.Floor((TimeUntilNextPrize/60)%60)));
-            var @Seconds=((int)(TimeUntilNextPrize%60));
-            var a=0.2f;
+            var Hours=(int)Mathf.Floor(TimeUntilNextPrize/60/60);
+            var Minutes=(int)Mathf.Floor((TimeUntilNextPrize/60)%60);
+            var Seconds=TimeUntilNextPrize%60;
             var c=StorePrize.color;
-            c.a=a;
+            c.a=0.2f;
             StorePrize.color=c;
-            var b=0.5f;
             var d=StoreBonusesPrizeText.material.color;
-            d.a=b;
+            d.a=0.5f;
             StoreBonusesPrizeText.material.color=d;
             var ExtraZeroSec=string.Empty;
             var ExtraZeroMin=string.Empty;
@@ -272,30 +254,24 @@ public virtual void ShowHome() {
                 // The last remaining team member is drawn dimmed, because the team should not end
                 // up empty.
                 if(NumberInTeam()<2&&InTeam(HomePosition)) {
-                    var c=0.25f;
-                    var a=TeamBox.color;
-                    a.a=c;
-                    TeamBox.color=a;
-                    var b=0.25f;
+                    var c=TeamBox.color;
+                    c.a=0.25f;
+                    TeamBox.color=c;
                     var d=TeamText.material.color;
-                    d.a=b;
+                    d.a=0.25f;
                     TeamText.material.color=d;
-                    var e=0.08f;
                     var f=TeamCheck.color;
-                    f.a=e;
+                    f.a=0.08f;
                     TeamCheck.color=f;
                 } else {
-                    var c=0.5f;
-                    var a=TeamBox.color;
-                    a.a=c;
-                    TeamBox.color=a;
-                    var b=1f;
+                    var c=TeamBox.color;
+                    c.a=0.5f;
+                    TeamBox.color=c;
                     var d=TeamText.material.color;
-                    d.a=b;
+                    d.a=1f;
                     TeamText.material.color=d;
-                    var e=0.5f;
                     var f=TeamCheck.color;
-                    f.a=e;
+                    f.a=0.5f;
                     TeamCheck.color=f;
                 }
                 if(InTeam(HomePosition)) {
@@ -310,13 +286,13 @@ public virtual void ShowHome() {
         StatsLevel.text=MonsterLevel(HomePosition).ToString();
         if(MonsterReadyToLevel(HomePosition)) {
             StatsLevelUpCost.text="0";
-            {var a=(343*Settings.Scale);var b=StatsLevelFill.pixelInset;b.width=a;StatsLevelFill.pixelInset=b;};
+            {var b=StatsLevelFill.pixelInset;b.width=343*Settings.Scale;StatsLevelFill.pixelInset=b;}
             StatsLevelUpCost.fontSize=(int)(11*Settings.Scale);
         } else {
-            {var a=(MonsterExperienceProgress(HomePosition)*343*Settings.Scale);var b=StatsLevelFill.pixelInset;b.width=a;StatsLevelFill.pixelInset=b;};
+            {var b=StatsLevelFill.pixelInset;b.width=MonsterExperienceProgress(HomePosition)*343*Settings.Scale;StatsLevelFill.pixelInset=b;}
             // The cost is 1.8 gold per missing XP point, rounded. For example, 100 XP costs 180,
             // which is shown in the size-10 font.
-            var UpgradeCost=(int)(Mathf.Round(MonsterExperienceToNextLevelFromWhereYouAre(HomePosition)*1.8f));
+            var UpgradeCost=(int)Mathf.Round(MonsterExperienceToNextLevelFromWhereYouAre(HomePosition)*1.8f);
             StatsLevelUpCost.text=UpgradeCost.ToString();
             // The font shrinks as the number gets longer: three digits above 99, and a larger
             // three-digit value above 199.
@@ -334,7 +310,7 @@ public virtual void ShowHome() {
         StatsIcon.texture=SetsIcons[GetSet(HomePosition)]; 
         StatsBox.color=SetToGUITextureColor(GetSet(HomePosition));
         StatsHappinessIcon.texture=HappinessIcons[GetHappinessIndex(HomePosition)];
-        {var a=(GetHappiness(HomePosition)*203*Settings.Scale);var b=StatsHappinessFill.pixelInset;b.width=a;StatsHappinessFill.pixelInset=b;};
+        {var b=StatsHappinessFill.pixelInset;b.width=GetHappiness(HomePosition)*203*Settings.Scale;StatsHappinessFill.pixelInset=b;}
         StatsHappinessFill.color=HappinessColors[GetHappinessIndex(HomePosition)];    
     } else {
         Team.SetActive(false);
@@ -344,7 +320,7 @@ public virtual void ShowHome() {
     // The button is reset before choosing between flashing and steady, so it never keeps a
     // half-faded colour.
     StatsLevelUp.color=new Color(0.5f,0.5f,0.5f,0.5f);
-    {var a=1f;var c=StatsLevelUpCost.color;c.a=a;StatsLevelUpCost.color=c;};
+    {var c=StatsLevelUpCost.color;c.a=1f;StatsLevelUpCost.color=c;}
     // The reset is repeated one frame later so that a press does not leave the button dark.
     if(MonsterReadyToLevel(HomePosition)) StartCoroutine("FlashLevelUp"); else StartCoroutine(MakeSureLevelUpButtonNotDarkAfterPress());
 }
@@ -358,18 +334,18 @@ public virtual bool MonsterReadyToLevel(int Slot) {
 public virtual IEnumerator MakeSureLevelUpButtonNotDarkAfterPress() {
     yield return null;
     StatsLevelUp.color=new Color(0.5f,0.5f,0.5f,0.5f);
-    {var a=1f;var c=StatsLevelUpCost.color;c.a=a;StatsLevelUpCost.color=c;};
+    {var c=StatsLevelUpCost.color;c.a=1f;StatsLevelUpCost.color=c;}
 }
 
 public virtual IEnumerator FlashLevelUp() {
     while(true) {
         var Alpha=1.0f;
         StatsLevelUp.color=new Color(Alpha*0.5f,Alpha*0.5f,Alpha*0.5f,0.5f);
-        {var a=Alpha;var c=StatsLevelUpCost.color;c.a=a;StatsLevelUpCost.color=c;};
+        {var c=StatsLevelUpCost.color;c.a=Alpha;StatsLevelUpCost.color=c;}
         yield return new WaitForSeconds(0.3f);
         Alpha=0.2f;
         StatsLevelUp.color=new Color(Alpha*0.5f,Alpha*0.5f,Alpha*0.5f,0.5f);
-        {var a=Alpha;var c=StatsLevelUpCost.color;c.a=a;StatsLevelUpCost.color=c;};
+        {var c=StatsLevelUpCost.color;c.a=Alpha;StatsLevelUpCost.color=c;}
         yield return new WaitForSeconds(0.3f);
     }
 }
@@ -390,20 +366,20 @@ public virtual bool InTeam(int Slot) {
 }
 
 public virtual int NumberInTeam() {
-    var Team=Saver.Get("TeamMembers");
-    if(Team==string.Empty) {
+    var TeamMembers=Saver.Get("TeamMembers");
+    if(TeamMembers==string.Empty) {
         return 0;
     } else {
-        var TBU=Saver.Get("TeamMembers").Split(',');
-        return TBU.Length;
+        var Members=Saver.Get("TeamMembers").Split(',');
+        return Members.Length;
     }
 }
 
 public virtual int SlotToTeamID(int Slot) {
-    var TBU=Saver.Get("TeamMembers").Split(',');
-    if(Saver.Get("TeamMembers")==string.Empty) TBU=new string[0];
-    for(var i=0;i<TBU.Length;i++) {
-        if(int.Parse(TBU[i])==Slot) {
+    var Members=Saver.Get("TeamMembers").Split(',');
+    if(Saver.Get("TeamMembers")==string.Empty) Members=new string[0];
+    for(var i=0;i<Members.Length;i++) {
+        if(int.Parse(Members[i])==Slot) {
             return i;
         }
     }
@@ -412,44 +388,44 @@ public virtual int SlotToTeamID(int Slot) {
 }
 
 public virtual int TeamIDToSlot(int ID) {
-    var TBU=Saver.Get("TeamMembers").Split(',');
+    var Members=Saver.Get("TeamMembers").Split(',');
     // ID must be between 0 and NumberInTeam()-1.
-    return int.Parse(TBU[ID]);
+    return int.Parse(Members[ID]);
 }
 
 public virtual void RemoveFromTeam(int Slot) {
-    var TBU=Saver.Get("TeamMembers").Split(',');
-    var Store=string.Empty;
-    for(var i=0;i<TBU.Length;i++) {
-        if(int.Parse(TBU[i])!=Slot) {
+    var Members=Saver.Get("TeamMembers").Split(',');
+    var NewList=string.Empty;
+    for(var i=0;i<Members.Length;i++) {
+        if(int.Parse(Members[i])!=Slot) {
             // Commas are only put between entries, so removing the last member saves "".
-            if(Store!=string.Empty) Store+=",";
-            Store+=TBU[i];
+            if(NewList!=string.Empty) NewList+=",";
+            NewList+=Members[i];
         }
     }
-    ModifiedTeam(Store);
+    ModifiedTeam(NewList);
 }
 
 public virtual void AddToTeam(int Slot) {
-    var TBU=Saver.Get("TeamMembers").Split(',');
-    var Store=string.Empty;
+    var Members=Saver.Get("TeamMembers").Split(',');
+    var NewList=string.Empty;
     // An empty list must become zero entries, not one blank entry.
-    if(Saver.Get("TeamMembers")==string.Empty) TBU=new string[0];
-    Store+=Slot;
+    if(Saver.Get("TeamMembers")==string.Empty) Members=new string[0];
+    NewList+=Slot;
     // The new slot goes first and the oldest members are dropped beyond TeamSize. For example,
     // with TeamSize 3, adding 4 to "2,0,1" gives "4,2,0".
-    for(var i=0;i<TeamSize-1&&i<TBU.Length;i++) Store+=(","+TBU[i]);
-    ModifiedTeam(Store);
+    for(var i=0;i<TeamSize-1&&i<Members.Length;i++) NewList+=","+Members[i];
+    ModifiedTeam(NewList);
 }
 
 public virtual void ModifiedTeam(string NewList) {
     // The new list is written first, because TeamIDToSlot reads it back from the saver.
     Saver.Set("TeamMembers",NewList);
-    var TBU=Saver.Get("TeamMembers").Split(',');
-    if(Saver.Get("TeamMembers")==string.Empty) TBU=new string[0];
+    var Members=Saver.Get("TeamMembers").Split(',');
+    if(Saver.Get("TeamMembers")==string.Empty) Members=new string[0];
     var High=0;
     var HighTeamID=0;
-    for(var i=0;i<TBU.Length;i++) {
+    for(var i=0;i<Members.Length;i++) {
         if(GetAttack(TeamIDToSlot(i))>High) {
             High=GetAttack(TeamIDToSlot(i));
             HighTeamID=i;
@@ -461,7 +437,7 @@ public virtual void ModifiedTeam(string NewList) {
 public virtual float LevelToScale(int Level) {
     // Scale grows 1.2 per level from 6.4. Level 9 gives 17.2, and from level 11 on it is capped at
     // 19.5.
-    return Mathf.Clamp(((Level*1.2f)+6.4f),0,19.5f);
+    return Mathf.Clamp(Level*1.2f+6.4f,0,19.5f);
 }
 
 /// <summary>
@@ -477,7 +453,7 @@ public virtual IEnumerator ChamberEnter() {
     // The handle turns at 400 degrees per second and is clamped at 270, so the loop ends at 269.9
     // instead of testing for equality with 270.
     while(Turn<269.9f) {
-        Turn=Mathf.Clamp((Turn+Time.deltaTime*400),0,270); 
+        Turn=Mathf.Clamp(Turn+Time.deltaTime*400,0,270);
         DoorHandles[HomePosition].transform.localEulerAngles=new Vector3(-Turn,0,0);
         DoorHandleShadows[HomePosition].transform.localEulerAngles=new Vector3(Turn,180,90);
         yield return null;
@@ -510,8 +486,8 @@ public virtual void UpdateEggHatchTime() {
     // ChamberEggAdvance, and it is clamped so it never goes negative.
     var TimeLeft=Mathf.Clamp((int)(EggHatchTime-DateTime.Now.Subtract(Saver.GetDate("SlotDate"+HomePosition)).TotalSeconds-ChamberEggAdvance),0,999999999);
     // Shown as minutes:seconds with no hours; for example, 3725 s shows "62:05".
-    var Min=(int)(TimeLeft/60);
-    var Sec=(int)(TimeLeft%60);
+    var Min=TimeLeft/60;
+    var Sec=TimeLeft%60;
     var ExtraZero=Sec.ToString();
     if(Sec<10) ExtraZero="0"+Sec.ToString();
     EggText.text=Min+":"+ExtraZero;
@@ -556,20 +532,18 @@ public virtual void ShowTrain() {
 public virtual IEnumerator FlashSyringe() {
     while(true) {
         {
-            var a=0.1f;
             // Item 7 is the medicine, matching tooltip 7. It blinks between alpha 0.1 and 0.5
             // every 0.15 s.
             var c=TrainItems[7].color;
-            c.a=a;
+            c.a=0.1f;
             TrainItems[7].color=c;
-        };
+        }
         yield return new WaitForSeconds(0.15f);
         {
-            var a=0.5f;
             var c=TrainItems[7].color;
-            c.a=a;
+            c.a=0.5f;
             TrainItems[7].color=c;
-        };
+        }
         yield return new WaitForSeconds(0.15f);
     }
 }

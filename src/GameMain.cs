@@ -38,10 +38,10 @@ public partial class Game : MonoBehaviour {
 		}
 		// Alpha 0.2 dims the arrow for a side that has been reached. Alpha 0.5 shows a side the
 		// creature can still be slid toward. The RGB values are kept as they are.
-		if (SideL) { this.SlideLeft.color = this.SlideLeft.color = new Color(this.SlideLeft.color.r, this.SlideLeft.color.g, this.SlideLeft.color.b, 0.2f); } else { this.SlideLeft.color = new Color(this.SlideLeft.color.r, this.SlideLeft.color.g, this.SlideLeft.color.b, 0.5f); }
-		if (SideR) { this.SlideRight.color = this.SlideRight.color = new Color(this.SlideRight.color.r, this.SlideRight.color.g, this.SlideRight.color.b, 0.2f); } else { this.SlideRight.color = new Color(this.SlideRight.color.r, this.SlideRight.color.g, this.SlideRight.color.b, 0.5f); }
-		if (SideU) { this.SlideUp.color = this.SlideUp.color = new Color(this.SlideUp.color.r, this.SlideUp.color.g, this.SlideUp.color.b, 0.2f); } else { this.SlideUp.color = new Color(this.SlideUp.color.r, this.SlideUp.color.g, this.SlideUp.color.b, 0.5f); }
-		if (SideD) { this.SlideDown.color = this.SlideDown.color = new Color(this.SlideDown.color.r, this.SlideDown.color.g, this.SlideDown.color.b, 0.2f); } else { this.SlideDown.color = new Color(this.SlideDown.color.r, this.SlideDown.color.g, this.SlideDown.color.b, 0.5f); }
+		if (SideL) { this.SlideLeft.color = new Color(this.SlideLeft.color.r, this.SlideLeft.color.g, this.SlideLeft.color.b, 0.2f); } else { this.SlideLeft.color = new Color(this.SlideLeft.color.r, this.SlideLeft.color.g, this.SlideLeft.color.b, 0.5f); }
+		if (SideR) { this.SlideRight.color = new Color(this.SlideRight.color.r, this.SlideRight.color.g, this.SlideRight.color.b, 0.2f); } else { this.SlideRight.color = new Color(this.SlideRight.color.r, this.SlideRight.color.g, this.SlideRight.color.b, 0.5f); }
+		if (SideU) { this.SlideUp.color = new Color(this.SlideUp.color.r, this.SlideUp.color.g, this.SlideUp.color.b, 0.2f); } else { this.SlideUp.color = new Color(this.SlideUp.color.r, this.SlideUp.color.g, this.SlideUp.color.b, 0.5f); }
+		if (SideD) { this.SlideDown.color = new Color(this.SlideDown.color.r, this.SlideDown.color.g, this.SlideDown.color.b, 0.2f); } else { this.SlideDown.color = new Color(this.SlideDown.color.r, this.SlideDown.color.g, this.SlideDown.color.b, 0.5f); }
 	}
 
 	/// <summary>
@@ -52,7 +52,7 @@ public partial class Game : MonoBehaviour {
 		MadeChangesThisSession = true;
 		// The blocks go into a new dictionary because the one being iterated cannot be changed
 		// inside the foreach.
-		Dictionary<Vector3, ABlock> TempDictionary = new Dictionary<Vector3, ABlock>() { };
+		Dictionary<Vector3, ABlock> TempDictionary = new Dictionary<Vector3, ABlock>();
 		foreach (KeyValuePair<Vector3, ABlock> B in this.BlockDictionary) {
 			B.Value.Block.transform.localPosition = B.Value.Block.transform.localPosition + Movement;
 			TempDictionary[B.Key + Movement] = B.Value;
@@ -163,9 +163,9 @@ public partial class Game : MonoBehaviour {
 			}
 			# endregion
 			if (IsCrew) {
-				Cave = ((Test)GetComponent(typeof(Test))).GenerateCave(Simplexify, Mathf.Sin(CurrentStage * 22.6f), DungeonTextures[DungeonTextureIndex], DungeonColor);
+				Cave = GetComponent<Test>().GenerateCave(Simplexify, Mathf.Sin(CurrentStage * 22.6f), DungeonTextures[DungeonTextureIndex], DungeonColor);
 			} else {
-				Cave = ((Test)GetComponent(typeof(Test))).GenerateCave(Simplexify, Mathf.Sin(CurrentChapter * 13.4f + CurrentDungeon * 22.6f), DungeonTextures[DungeonTextureIndex], Col);
+				Cave = GetComponent<Test>().GenerateCave(Simplexify, Mathf.Sin(CurrentChapter * 13.4f + CurrentDungeon * 22.6f), DungeonTextures[DungeonTextureIndex], Col);
 			}
 		}
 		this.Menu.RestartMenus();
@@ -409,8 +409,7 @@ public partial class Game : MonoBehaviour {
 	/// </summary>
 	public virtual void MatchPrefixGenerate() {
 		Menus.MatchPrefix = "";
-		var i = 0;
-		for (i = 0; i < NumberInTeam(); i++) {
+		for (var i = 0; i < NumberInTeam(); i++) {
 			var MonsterNumber = TeamIDToSlot(i);
 			Menus.MatchPrefix += Saver.Get("SlotName" + MonsterNumber) + ",,,";
 			Menus.MatchPrefix += MonsterLevel(MonsterNumber) + ",,,";
@@ -448,8 +447,7 @@ public partial class Game : MonoBehaviour {
 	public virtual void GenerateMonstersYou() {
 		this.MonstersYou = new BattleMonster[this.NumberInTeam()];
 		this.ResetMonsterXPCredit(); //reset experience generate
-		var i = 0;
-		for (i = 0; i < this.MonstersYou.Length; i++) {
+		for (var i = 0; i < this.MonstersYou.Length; i++) {
 			var MonsterNumber = TeamIDToSlot(i);
 			this.MonstersYou[i] = new BattleMonster();
 			this.MonstersYou[i].Name = Saver.Get("SlotName" + MonsterNumber);

@@ -64,7 +64,6 @@ public class Component:Object{
 	public GUIText guiText=>go.guiText;
 	public Camera camera=>go.camera;
 	public T GetComponent<T>()where T:class=>go.GetComponent<T>();
-	public Component GetComponent(Type t)=>go.GetComponent(t);
 }
 public class Behaviour:Component{public bool enabled=true;}
 public class MonoBehaviour:Behaviour{

@@ -114,7 +114,7 @@ public partial class Game : MonoBehaviour
 			else if (name == "StorePrize")
 			{
 				// A prize can only be claimed from the main menu in game mode 0.
-				if (IsMainMenu == false || Menus.GameMode != 0) Menu.Popup(Loc.L("CLAIM"), Loc.L("PrizeClaimLockout"));
+				if (IsMainMenu == false || Menus.GameMode != PLAY.ARCADE) Menu.Popup(Loc.L("CLAIM"), Loc.L("PrizeClaimLockout"));
 				else if (PrizeReady()) StartCoroutine(Menu.ClaimPrizeHit(true));
 			}
 			else if (name == "StoreBonusesStamina")
@@ -125,12 +125,12 @@ public partial class Game : MonoBehaviour
 				{
 					AddGems(-1);
 					FillStamina();
-					var targetColors = StoreBonusesStamina.color;
-					targetColors.a = 0.2f;
-					StoreBonusesStamina.color = targetColors;
-					var targetColorsText = StoreBonusesStaminaText.color;
-					targetColorsText.a = 0.4f;
-					StoreBonusesStaminaText.color = targetColorsText;
+					var color = StoreBonusesStamina.color;
+					color.a = 0.2f;
+					StoreBonusesStamina.color = color;
+					var textColor = StoreBonusesStaminaText.color;
+					textColor.a = 0.4f;
+					StoreBonusesStaminaText.color = textColor;
 				}
 			}
 			else if (name == "StoreBonusesGoldBox")
@@ -200,7 +200,7 @@ public partial class Game : MonoBehaviour
 				// 250.
 				var cost = -int.Parse(UnlockCost.text);
 				// CurrentUnlockableCurrency is 0 for gold and anything else for gems. Either is
-				// deducted here before CompleteUnlock, as every gold check is paid beside it.
+				// deducted here before CompleteUnlock.
 				if (CurrentUnlockableCurrency == 0) //Gold
 				{
 					if (EnoughGold(cost))
@@ -423,7 +423,7 @@ public partial class Game : MonoBehaviour
 				subject = WWW.EscapeURL(subject); subject = subject.Replace("+", "%20");
 				body = WWW.EscapeURL(body); body = body.Replace("+", "%20");
 				
-				Application.OpenURL("mailto:" + string.Empty + "?subject=" + subject + "&body=" + body);
+				Application.OpenURL("mailto:?subject=" + subject + "&body=" + body);
 				
 			}
 			else if (name == "CrewLeave")
@@ -701,7 +701,7 @@ public partial class Game : MonoBehaviour
 						{
 							TrainExtensions.SetActive(true);
 							StartCoroutine(SwitchTrain(Menu.Trim(), TrainLastPieces[Menu.Trim()]));
-							var isSelected = false;
+							var pastSelected = false;
 							// The extension lists every piece except the selected one. After the
 							// loop passes TrainSelectedPiece, each slot shows the next piece. With
 							// 4 pieces and piece 1 selected, the three slots show pieces 0, 2 and
@@ -710,14 +710,13 @@ public partial class Game : MonoBehaviour
 							{
 								if (i < TrainTypes[trim].Pieces.Length - 1)
 								{
-									if (i == TrainSelectedPiece) isSelected = true;
+									if (i == TrainSelectedPiece) pastSelected = true;
 									TrainExtensionItems[i].gameObject.SetActive(true);
-									var targetInsetXE = TrainItems[trim].pixelInset.x;
-									var targetInsetE = TrainExtensionItems[i].pixelInset;
-									targetInsetE.x = targetInsetXE;
-									TrainExtensionItems[i].pixelInset = targetInsetE;
+									var itemInset = TrainExtensionItems[i].pixelInset;
+									itemInset.x = TrainItems[trim].pixelInset.x;
+									TrainExtensionItems[i].pixelInset = itemInset;
 									
-									if (isSelected == false)
+									if (pastSelected == false)
 									{
 										TrainExtensionItems[i].texture = TrainTypes[trim].Pieces[i].InventoryGUI;
 									}
@@ -734,25 +733,21 @@ public partial class Game : MonoBehaviour
 							
 							// The panel grows 38 scaled pixels per listed piece, plus 5 for
 							// padding. Three pieces at scale 2 give 38*2*3 + 5*2 = 238.
-							var targetInsetHeightE = 38 * Settings.Scale * (TrainTypes[trim].Pieces.Length - 1) + 5 * Settings.Scale;
-							var targetInsetE2 = TrainExtension.pixelInset;
-							targetInsetE2.height = targetInsetHeightE;
-							TrainExtension.pixelInset = targetInsetE2;
-							var targetInsetXE2 = TrainItems[trim].pixelInset.x - 12 * Settings.Scale;
-							var targetInsetE3 = TrainExtension.pixelInset;
-							targetInsetE3.x = targetInsetXE2;
-							TrainExtension.pixelInset = targetInsetE3;
+							var heightInset = TrainExtension.pixelInset;
+							heightInset.height = 38 * Settings.Scale * (TrainTypes[trim].Pieces.Length - 1) + 5 * Settings.Scale;
+							TrainExtension.pixelInset = heightInset;
+							var xInset = TrainExtension.pixelInset;
+							xInset.x = TrainItems[trim].pixelInset.x - 12 * Settings.Scale;
+							TrainExtension.pixelInset = xInset;
 							
-							var capTargetInsetXE = TrainExtension.pixelInset.x;
-							var capTargetInsetE = TrainExtensionCap.pixelInset;
-							capTargetInsetE.x = capTargetInsetXE;
-							TrainExtensionCap.pixelInset = capTargetInsetE;
+							var capXInset = TrainExtensionCap.pixelInset;
+							capXInset.x = TrainExtension.pixelInset.x;
+							TrainExtensionCap.pixelInset = capXInset;
 							// The cap sits on the panel's top edge (y + height), so it has to be
 							// placed after the height is set.
-							var capTargetInsetYE = TrainExtension.pixelInset.y + TrainExtension.pixelInset.height;
-							var capTargetInsetEY = TrainExtensionCap.pixelInset;
-							capTargetInsetEY.y = capTargetInsetYE;
-							TrainExtensionCap.pixelInset = capTargetInsetEY;
+							var capYInset = TrainExtensionCap.pixelInset;
+							capYInset.y = TrainExtension.pixelInset.y + TrainExtension.pixelInset.height;
+							TrainExtensionCap.pixelInset = capYInset;
 						}
 						else
 						{
@@ -887,21 +882,20 @@ public partial class Game : MonoBehaviour
 					else
 					{
 						InventoryExtensions.SetActive(true);
-						var isSelected = false;
+						var pastSelected = false;
 						// Same skip of the selected piece as the training extension. Here
 						// SelectedPiece is the index that gets skipped.
 						for (var i = 0; i < InventoryExtensionItems.Length; i++)
 						{
 							if (i < InventoryGUI[trim].length - 1)
 							{
-								if (i == SelectedPiece) isSelected = true;
+								if (i == SelectedPiece) pastSelected = true;
 								InventoryExtensionItems[i].gameObject.SetActive(true);
-								var targetInsetXE = InventoryBaseGUIs[trim].pixelInset.x;
-								var targetInsetE = InventoryExtensionItems[i].pixelInset;
-								targetInsetE.x = targetInsetXE;
-								InventoryExtensionItems[i].pixelInset = targetInsetE;
+								var itemInset = InventoryExtensionItems[i].pixelInset;
+								itemInset.x = InventoryBaseGUIs[trim].pixelInset.x;
+								InventoryExtensionItems[i].pixelInset = itemInset;
 								
-								if (isSelected == false)
+								if (pastSelected == false)
 								{
 									InventoryExtensionItems[i].texture = (Texture)InventoryGUI[trim][i];
 								}
@@ -917,23 +911,19 @@ public partial class Game : MonoBehaviour
 						}
 						
 						// Same sizing rule: 38 scaled pixels per listed piece plus 5 of padding.
-						var targetInsetHeightE = 38 * Settings.Scale * (InventoryGUI[trim].length - 1) + 5 * Settings.Scale;
-						var targetInsetE2 = InventoryExtension.pixelInset;
-						targetInsetE2.height = targetInsetHeightE;
-						InventoryExtension.pixelInset = targetInsetE2;
-						var targetInsetXE2 = InventoryBaseGUIs[trim].pixelInset.x - 12 * Settings.Scale;
-						var targetInsetE3 = InventoryExtension.pixelInset;
-						targetInsetE3.x = targetInsetXE2;
-						InventoryExtension.pixelInset = targetInsetE3;
+						var heightInset = InventoryExtension.pixelInset;
+						heightInset.height = 38 * Settings.Scale * (InventoryGUI[trim].length - 1) + 5 * Settings.Scale;
+						InventoryExtension.pixelInset = heightInset;
+						var xInset = InventoryExtension.pixelInset;
+						xInset.x = InventoryBaseGUIs[trim].pixelInset.x - 12 * Settings.Scale;
+						InventoryExtension.pixelInset = xInset;
 						
-						var capTargetInsetXE = InventoryExtension.pixelInset.x;
-						var capTargetInsetE = InventoryExtensionCap.pixelInset;
-						capTargetInsetE.x = capTargetInsetXE;
-						InventoryExtensionCap.pixelInset = capTargetInsetE;
-						var capTargetInsetYE = InventoryExtension.pixelInset.y + InventoryExtension.pixelInset.height;
-						var capTargetInsetEY = InventoryExtensionCap.pixelInset;
-						capTargetInsetEY.y = capTargetInsetYE;
-						InventoryExtensionCap.pixelInset = capTargetInsetEY;
+						var capXInset = InventoryExtensionCap.pixelInset;
+						capXInset.x = InventoryExtension.pixelInset.x;
+						InventoryExtensionCap.pixelInset = capXInset;
+						var capYInset = InventoryExtensionCap.pixelInset;
+						capYInset.y = InventoryExtension.pixelInset.y + InventoryExtension.pixelInset.height;
+						InventoryExtensionCap.pixelInset = capYInset;
 					}
 				}
 				else
@@ -1256,7 +1246,6 @@ public partial class Game : MonoBehaviour
 					}
 				}
 			}
-			// Under the GameOver prefix, so it is answered here.
 			else if (name == "GameOverTryAgain")
 			{
 				Menu.Hid("GameOver");

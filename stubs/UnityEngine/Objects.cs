@@ -74,7 +74,7 @@ public class MonoBehaviour:Behaviour{
 		c.st.Push(e);Scene.cos.Add(c);c.Advance();return c;
 	}
 	public Coroutine StartCoroutine(string n,object a=null){
-		var m=Scene.M(GetType(),n,a==null?0:1);
+		var m=Scene.FindMethod(GetType(),n,a==null?0:1);
 		if(m==null){Console.Error.WriteLine("Coroutine '" +n+ "' couldn't be started");return null;}
 		var p=m.GetParameters();
 		if(a is IConvertible&&!p[0].ParameterType.IsInstanceOfType(a))a=Convert.ChangeType(a,p[0].ParameterType);
@@ -88,13 +88,13 @@ public class Transform:Component,IEnumerable{
 	internal List<Transform>kids=new();
 	internal Vector3 lp,ls=Vector3.one;
 	internal Quaternion lr=Quaternion.identity;
-	Vector3 TP(Vector3 p){var v=lr*new Vector3(p.x*ls.x,p.y*ls.y,p.z*ls.z)+lp;return par?par.TP(v):v;}
-	Vector3 ITP(Vector3 w){var v=lr.inv*((par?par.ITP(w):w)-lp);return new(v.x/ls.x,v.y/ls.y,v.z/ls.z);}
+	Vector3 TransformPoint(Vector3 p){var v=lr*new Vector3(p.x*ls.x,p.y*ls.y,p.z*ls.z)+lp;return par?par.TransformPoint(v):v;}
+	Vector3 InverseTransformPoint(Vector3 w){var v=lr.inverse*((par?par.InverseTransformPoint(w):w)-lp);return new(v.x/ls.x,v.y/ls.y,v.z/ls.z);}
 	public Vector3 localPosition{get=>lp;set=>lp=value;}
 	public Quaternion localRotation{get=>lr;set=>lr=value;}
 	public Vector3 localScale{get=>ls;set=>ls=value;}
-	public Vector3 position{get=>par?par.TP(lp):lp;set=>lp=par?par.ITP(value):value;}
-	public Quaternion rotation{get=>par?par.rotation*lr:lr;set=>lr=par?par.rotation.inv*value:value;}
+	public Vector3 position{get=>par?par.TransformPoint(lp):lp;set=>lp=par?par.InverseTransformPoint(value):value;}
+	public Quaternion rotation{get=>par?par.rotation*lr:lr;set=>lr=par?par.rotation.inverse*value:value;}
 	public Vector3 eulerAngles{get=>rotation.eulerAngles;set=>rotation=Quaternion.Euler(value);}
 	public Vector3 localEulerAngles{get=>lr.eulerAngles;set=>lr=Quaternion.Euler(value);}
 	public Transform parent{get=>par;set{

@@ -53,7 +53,7 @@ public static class Scene{
 		Input.down=false;Input.tap=null;
 	}
 	static bool Live(MonoBehaviour m)=>!m.dead&&m.enabled&&m.go.activeInHierarchy;
-	internal static MethodInfo M(Type t,string n,int k){
+	internal static MethodInfo FindMethod(Type t,string n,int k){
 		if(ms.TryGetValue((t,n,k),out var r))return r;
 		for(var b=t;b!=null&&r==null;b=b.BaseType)
 			foreach(var m in b.GetMethods(BindingFlags.Public|BindingFlags.NonPublic|BindingFlags.Instance|BindingFlags.DeclaredOnly))
@@ -61,7 +61,7 @@ public static class Scene{
 		return ms[(t,n,k)]=r;
 	}
 	internal static void Call(Component c,string n){
-		if(c is not MonoBehaviour b||M(c.GetType(),n,0)is not MethodInfo m)return;
+		if(c is not MonoBehaviour b||FindMethod(c.GetType(),n,0)is not MethodInfo m)return;
 		try{if(m.Invoke(b,null)is IEnumerator e)b.StartCoroutine(e);}
 		catch(TargetInvocationException x){Console.Error.WriteLine(x.InnerException);}
 	}

@@ -87,7 +87,6 @@ public static class Debug{
 }
 public static class RenderSettings{public static bool fog;}
 }
-namespace UnityEngine.UI{class Dummy{}}
 namespace UnityScript.Lang{
 public class Array:System.Collections.IEnumerable{
 	System.Collections.Generic.List<object>l=new();

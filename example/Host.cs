@@ -24,7 +24,7 @@ public static class Host {
 	// Menus that the game shows and hides by name: their controls sit in a group of that name.
 	static readonly string[] MenuGroups = { "Store", "Play", "Match", "Eggs", "Chamber", "Share", "SaveShare", "SaveGun", "SaveOrTrash",
 		"Slide", "Swap", "Boosts", "PostGame", "GameOver", "Loading", "Friend", "More", "User", "Settings", "Feature", "Prize", "TickerCurrency" };
-	static string last;
+	static string lastPopup;
 	static Dictionary<FieldInfo, object> Statics;
 
 	// Words after the save folder are the build's settings: pro, a storefront (Google, Amazon), signedin.
@@ -46,7 +46,7 @@ public static class Host {
 			else if (Enum.TryParse<AndroidStorefronts>(w, out var f)) Settings.Storefront = f;
 		Directory.CreateDirectory(saveFolder);
 		Application.persistentDataPath = saveFolder;
-		last = null;
+		lastPopup = null;
 		GameObject.Placed = g => {
 			var k = Groups.Where(p => g.name.StartsWith(p.Key) && g.name != p.Key && g.name != p.Value).OrderBy(p => p.Key.Length).LastOrDefault();
 			// A menu named as its group (TickerCurrency) stands on its own.
@@ -88,9 +88,9 @@ public static class Host {
 		for (int i = (int)Math.Round(s / 0.05f); i > 0; i--) {
 			Scene.Step(0.05f);
 			var t = GameObject.Find("PopupTitle");
-			if (!t.activeInHierarchy) { last = null; continue; }
+			if (!t.activeInHierarchy) { lastPopup = null; continue; }
 			var p = "POPUP " + t.guiText.text + ": " + GameObject.Find("PopupText").guiText.text;
-			if (p != last && p != "POPUP : ") Console.WriteLine(last = p);
+			if (p != lastPopup && p != "POPUP : ") Console.WriteLine(lastPopup = p);
 		}
 	}
 

@@ -43,12 +43,12 @@ public partial class Game : MonoBehaviour
 		{
 			DungeonNames[i].text = ChapterWords[(Chapter - 1) % ChapterWords.Length] + " " + DungeonWords[i];
 			DungeonStaminas[i].text = (Chapter + i / 2).ToString();
-			DungeonButtons[i].color = Usable(TotalPreviousDungeons(Chapter, i) <= Progress);
+			DungeonButtons[i].color = UsableColor(TotalPreviousDungeons(Chapter, i) <= Progress);
 		}
-		DungeonArrowLeft.color = Usable(Chapter > 1);
-		DungeonArrowRight.color = Usable(TotalPreviousDungeons(Chapter + 1, 0) <= Progress);
+		DungeonArrowLeft.color = UsableColor(Chapter > 1);
+		DungeonArrowRight.color = UsableColor(TotalPreviousDungeons(Chapter + 1, 0) <= Progress);
 	}
-	Color Usable(bool Open) { return new Color(0.5f, 0.5f, 0.5f, Open ? 0.5f : 0.2f); }
+	Color UsableColor(bool Open) { return new Color(0.5f, 0.5f, 0.5f, Open ? 0.5f : 0.2f); }
 
 	public virtual IEnumerator Descend()
 	{
@@ -102,8 +102,8 @@ public partial class Game : MonoBehaviour
 
 	public virtual string GetBuiltInName(string Names, int Number, int Set)
 	{
-		var List = Names.Split('~')[Set].Split(',');
-		return List[Number % List.Length];
+		var SetNames = Names.Split('~')[Set].Split(',');
+		return SetNames[Number % SetNames.Length];
 	}
 
 	// A random entry; up to Attempts more draws avoid the last one saved under Key.

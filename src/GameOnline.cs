@@ -53,9 +53,9 @@ public partial class Game : MonoBehaviour
 	}
 
 	// The opponent's answer (a real one's arrives through the game services); with no monster left the rematch costs a gem.
-	public virtual void OpponentRematchRequested(string Yes)
+	public virtual void OpponentRematchRequested(string Answer)
 	{
-		if (Yes != "true") GameOverRematchState = -1;
+		if (Answer != "true") GameOverRematchState = -1;
 		else if (!YouRequestedRematch) GameOverRematchState = 1;
 		else
 		{

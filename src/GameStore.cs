@@ -42,16 +42,16 @@ public partial class Game : MonoBehaviour
 	{
 		while (true)
 		{
-			StoreAlpha(1);
+			StaminaTileAlpha(1);
 			yield return new WaitForSeconds(0.25f);
-			StoreAlpha(0.2f);
+			StaminaTileAlpha(0.2f);
 			yield return new WaitForSeconds(0.25f);
 		}
 	}
-	void StoreAlpha(float A)
+	void StaminaTileAlpha(float Alpha)
 	{
 		var c = StoreBonusesStamina.color;
-		c.a = A;
+		c.a = Alpha;
 		StoreBonusesStamina.color = c;
 	}
 
